@@ -20,4 +20,9 @@ public class AssetCollection
     {
         return assets[assetName];
     }
+
+    public Asset this[string assetName]
+    {
+        get { return get(assetName); }
+    }
 }

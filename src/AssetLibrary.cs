@@ -80,6 +80,16 @@ public class AssetLibrary {
         return assetCollections[collectionName];
     }
 
+    public AssetCollection getAssets(assetType collectionName)
+    {
+        return get(collectionName);
+    }
+
+    public AssetCollection this[assetType collectionName]
+    {
+        get { return get(collectionName); }
+    }
+
     /// <summary>
     /// Same duplicate rule as addAssetCollection: each audioType can be registered only once.
     /// </summary>

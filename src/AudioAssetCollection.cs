@@ -26,4 +26,9 @@ public class AudioAssetCollection
 		// An unknown name throws KeyNotFoundException instead of returning null.
 		return assets[assetName];
 	}
+
+	public AudioAsset this[String assetName]
+	{
+		get { return get(assetName); }
+	}
 }

@@ -1,6 +1,5 @@
 using System;
 using Microsoft.Xna.Framework;
-using ColossalCrisis.src.Levels;
 
 /// <summary>
 /// Maps world coordinates to screen coordinates. Z shifts the image up at half its value and sets

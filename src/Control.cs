@@ -19,6 +19,11 @@ public class Control
     /// </summary>
     public int justPressedWaitTime = 1;   //The amount of cycles before the button becomes another 'just pressed'
     public int justPressedValue;
+
+    /// <summary>
+    /// Holds the InputManager character that identifies this control.
+    /// </summary>
+    public char type = 'n';
     /**
      * Generic construcor for control class. Upon instantiation a control can have three identities; button (used for XBox controller), key (used for the keyboard)
      * and controlName (a letter which will identify the control to the macroscopic input manager). Toggles are initially off. You should not worry about that!
@@ -28,6 +33,7 @@ public class Control
         this.button = button;
         this.key = key;
         this.controlName = controlName;
+        this.type = controlName;
     }
 
     //A method for setting the toggle. This will return the new toggle state

@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using ColossalCrisis.Entities;
 using ColossalCrisis.src.Entitites;
 using Microsoft.Xna.Framework.Audio;
 
@@ -352,11 +351,11 @@ public class DestructableObject : ViewableObject
     public void hitArea(HitInfo hitparams, float affectSize)
     {
         //used to modify the size of distance between effected objects
-        float x = affectSize * (max.X - min.X);
-        float y = affectSize * (max.Y - min.Y);
+        float x = affectSize * (this.max.X - this.min.X);
+        float y = affectSize * (this.max.Y - this.min.Y);
         // Depth is widened 1.8 times more than width and height. With affectSize 1 and a box of 10
         // by 20 by 5, the search box grows by 10, 20 and 9 on each side.
-        float z = affectSize * (max.Z - min.Z) * 1.8f;
+        float z = affectSize * (this.max.Z - this.min.Z) * 1.8f;
         //Create a modifed bounding box
         Vector3 min = new Vector3(this.min.X - x, this.min.Y - y, this.min.Z - z);
         Vector3 max = new Vector3(this.max.X + x, this.max.Y + y, this.max.Z + z);

@@ -242,7 +242,7 @@ public class Game : Microsoft.Xna.Framework.Game
         base.Draw(dt);
     }
 
-    protected override void OnExiting(object sender, EventArgs args)
+    protected override void OnExiting(object sender, ExitingEventArgs args)
     {
         base.OnExiting(sender, args);
     }

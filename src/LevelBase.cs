@@ -170,7 +170,7 @@ public class LevelBase : EnvBase
                 scores.possibleDestruction += 50;
                 endCount++;
             }
-            else if (sp.getType() == ObjectFactory.TypeEnum.HumanLeft || sp.getType() == ObjectFactory.TypeEnum.HumanRight)
+            else if (sp.getType() == ObjectFactory.TypeEnum.HumanLeft || sp.getType() == ObjectFactory.TypeEnum.Human)
             {
                 scores.totalPeople++;
                 scores.possibleDestruction += 10;

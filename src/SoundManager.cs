@@ -53,7 +53,7 @@ public class SoundManager
         }
     }
 
-    public void playOneSoundEffect(SoundEffect sound, float volume)
+    public void playOneSoundEffect(SoundEffect sound, float volume = 1.0f)
     {
         sound.Play(volume, 0.0f, 0.0f);
     }

@@ -4,8 +4,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
 using System.Xml.Serialization;
-using ColossalCrisis.src.Core.Entity;
-using ColossalCrisis.src.Entitites.SpawnCreators;
 
 namespace ColossalCrisis.src.Entitites {
     class PersistantParticleObject : ParticleObject{
