@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using System.Reflection;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the one real Game frame by frame and feeds it keys the way SDL would.
+/// </summary>
+public static class Driver
+{
+    private static List<Keys> s_keys;
+
+    public static Game game()
+    {
+        Game game = Game.getGame();
+        if (s_keys == null)
+        {
+            game.RunOneFrame();
+            // No window manager hands the window focus under Xvfb, and Game.Update only runs the
+            // screens while the window is active.
+            object platform = typeof(Microsoft.Xna.Framework.Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game);
+            platform.GetType().GetProperty("IsActive").SetValue(platform, true);
+            s_keys = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+        return game;
+    }
+
+    public static void frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            game().RunOneFrame();
+        }
+    }
+
+    public static void hold(Keys key, int count)
+    {
+        game();
+        s_keys.Add(key);
+        frames(count);
+        s_keys.Remove(key);
+        frames(1);
+    }
+
+    public static void press(Keys key)
+    {
+        hold(key, 1);
+    }
+
+    /// <summary>
+    /// Replaces every screen with env, as the game's own popAll does.
+    /// </summary>
+    public static EnvBase show(EnvBase env)
+    {
+        game().getEnvStack().popAll(env);
+        frames(1);
+        return game().getEnvStack().currentEnv();
+    }
+
+    public static T get<T>(object owner, string field)
+    {
+        return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+    }
+}
