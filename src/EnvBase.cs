@@ -32,7 +32,7 @@ public class EnvBase
         try
         {
             // Create truncates any existing file for this level.
-            file = new System.IO.FileStream("Content\\levels\\" + Levels.s_names[(int)level], System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Write);
+            file = new System.IO.FileStream(System.IO.Path.Combine("Content", "levels", Levels.s_names[(int)level]), System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Write);
 
             System.IO.BinaryWriter writer = new System.IO.BinaryWriter(file);
 
@@ -75,7 +75,7 @@ public class EnvBase
         List<SpawnPoint> resultList = new List<SpawnPoint>();
         try
         {
-            file = new System.IO.FileStream("Content\\levels\\" + Levels.s_names[(int)level], System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+            file = new System.IO.FileStream(System.IO.Path.Combine("Content", "levels", Levels.s_names[(int)level]), System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
 
             System.IO.BinaryReader reader = new System.IO.BinaryReader(file);
             reader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
@@ -208,7 +208,7 @@ public class EnvBase
         System.IO.FileStream file;
         try
         {
-            file = new System.IO.FileStream("Content\\levels\\" + Levels.s_names[(int)level] + "Log.txt", System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Write);
+            file = new System.IO.FileStream(System.IO.Path.Combine("Content", "levels", Levels.s_names[(int)level] + "Log.txt"), System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Write);
 
             System.IO.StreamWriter writer = new System.IO.StreamWriter(file);
 

@@ -10,7 +10,10 @@ using Xunit;
 /// </summary>
 public static class Driver
 {
-    private static List<Keys> s_keys;
+    /// <summary>
+    /// The keys held down, as the window's events leave them.
+    /// </summary>
+    public static List<Keys> s_keys;
 
     public static Game game()
     {
@@ -31,6 +34,9 @@ public static class Driver
     {
         for (int i = 0; i < count; i++)
         {
+            // Drawing under software GL is slow enough to make the fixed-step loop run several
+            // updates a frame; the screens' logic does not need it.
+            game().SuppressDraw();
             game().RunOneFrame();
         }
     }
@@ -52,9 +58,9 @@ public static class Driver
     /// <summary>
     /// Replaces every screen with env, as the game's own popAll does.
     /// </summary>
-    public static EnvBase show(EnvBase env)
+    public static EnvBase show(System.Func<EnvBase> env)
     {
-        game().getEnvStack().popAll(env);
+        game().getEnvStack().popAll(env());
         frames(1);
         return game().getEnvStack().currentEnv();
     }

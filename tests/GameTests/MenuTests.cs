@@ -7,7 +7,7 @@ public class MenuTests
     private MenuBase startMenu()
     {
         Driver.game().StartUp = true;
-        return (MenuBase)Driver.show(new MenuBase());
+        return (MenuBase)Driver.show(() => new MenuBase());
     }
 
     [Fact]

@@ -1,0 +1,123 @@
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+public class RuleTests
+{
+    private static CollidableObject box(List<CollidableObject> list, ObjectFactory.TypeEnum type, Vector3 min, Vector3 max)
+    {
+        CollidableObject co = ObjectFactory.get(type, min);
+        co.collisionMin = min;
+        co.collisionMax = max;
+        list.Add(co);
+        return co;
+    }
+
+    [Fact]
+    public void theNextStageUnlocksFromEightyPercentOfThePossibleScore()
+    {
+        LevelBase level = (LevelBase)Driver.show(() => new LevelBase(Levels.List.kHandOfThor));
+        level.Score.destructionCaused((level.Score.possibleDestruction * 8 + 9) / 10 - 1);
+        Assert.False(level.unlockedNextStage());
+        level.Score.destructionCaused(1);
+        Assert.True(level.unlockedNextStage());
+    }
+
+    [Fact]
+    public void aSavedSpawnListLoadsBackAndAMissingOneLoadsEmpty()
+    {
+        Driver.game();
+        List<SpawnPoint> saved = new List<SpawnPoint>()
+        {
+            new SpawnPoint(new Vector3(10, 5000, 300), new Vector2(-5, -40), new Vector2(30, 2), true, ObjectFactory.TypeEnum.Car),
+            new SpawnPoint(new Vector3(900, 4700, 0), new Vector2(1, 2), new Vector2(3, 4), false, ObjectFactory.TypeEnum.HandOfThor)
+        };
+        string file = System.IO.Path.Combine("Content", "levels", Levels.s_names[(int)Levels.List.kCount]);
+        try
+        {
+            Assert.Empty(EnvBase.LoadSpawnList(Levels.List.kCount));
+            EnvBase.SaveSpawnList(saved, Levels.List.kCount);
+            List<SpawnPoint> loaded = EnvBase.LoadSpawnList(Levels.List.kCount);
+            Assert.Equal(saved.Count, loaded.Count);
+            for (int i = 0; i < saved.Count; i++)
+            {
+                Assert.Equal(saved[i].getPosition(), loaded[i].getPosition());
+                Assert.Equal(saved[i].getTopLeft(), loaded[i].getTopLeft());
+                Assert.Equal(saved[i].getBottomRight(), loaded[i].getBottomRight());
+                Assert.Equal(saved[i].isActive(), loaded[i].isActive());
+                Assert.Equal(saved[i].getType(), loaded[i].getType());
+            }
+        }
+        finally
+        {
+            System.IO.File.Delete(file);
+        }
+    }
+
+    [Fact]
+    public void collisionAndContainmentFollowTheBoxes()
+    {
+        LevelBase level = (LevelBase)Driver.show(() => new LevelBase(Levels.List.kHandOfThor));
+        List<CollidableObject> list = Driver.get<List<CollidableObject>>(level, "m_objectList");
+        list.Clear();
+        CollidableObject a = box(list, ObjectFactory.TypeEnum.Car, new Vector3(0, 0, 0), new Vector3(100, 100, 100));
+        CollidableObject overlapping = box(list, ObjectFactory.TypeEnum.Car, new Vector3(50, 50, 50), new Vector3(150, 150, 150));
+        CollidableObject touching = box(list, ObjectFactory.TypeEnum.Car, new Vector3(100, 0, 0), new Vector3(120, 100, 100));
+        CollidableObject apart = box(list, ObjectFactory.TypeEnum.Car, new Vector3(0, 0, 101), new Vector3(100, 100, 200));
+        CollidableObject inside = box(list, ObjectFactory.TypeEnum.Car, new Vector3(10, 10, 10), new Vector3(90, 90, 90));
+        BuildingObject ruin = (BuildingObject)box(list, ObjectFactory.TypeEnum.SmallBuilding, new Vector3(20, 20, 20), new Vector3(80, 80, 80));
+        ruin.destroy();
+
+        List<CollidableObject> hits = LevelBase.collidesWith(a);
+        Assert.Equal(new HashSet<CollidableObject>() { overlapping, touching, inside }, new HashSet<CollidableObject>(hits));
+
+        Assert.Equal(new List<CollidableObject>() { inside, ruin }, LevelBase.contains(a));
+        Assert.Equal(new List<CollidableObject>() { a }, LevelBase.containedBy(inside));
+        Assert.Empty(LevelBase.containedBy(touching));
+    }
+
+    [Fact]
+    public void theScreenStackAppliesOnlyTheLastRequestOnItsNextUpdate()
+    {
+        Driver.game();
+        EnvStack stack = new EnvStack();
+        EnvBase first = new EnvBase(), second = new EnvBase(), third = new EnvBase();
+        stack.push(first);
+        stack.update(0);
+        stack.push(second);
+        stack.push(third);
+        Assert.Same(first, stack.currentEnv());
+        stack.update(0);
+        Assert.Same(third, stack.currentEnv());
+        stack.popOnce();
+        stack.update(0);
+        Assert.Same(first, stack.currentEnv());
+        stack.popOnce(second);
+        stack.update(0);
+        Assert.Same(second, stack.currentEnv());
+        stack.popAll();
+        Assert.False(stack.update(0));
+    }
+
+    [Fact]
+    public void aHeldKeyIsJustPressedOnlyOnItsFirstUpdate()
+    {
+        Driver.game();
+        InputManager input = InputManager.getSingleton();
+        Driver.s_keys.Add(Keys.Space);
+        input.update();
+        Assert.True(input.getJustPressedControlState(InputManager.SHOOT_BUTTON));
+        input.update();
+        Assert.False(input.getJustPressedControlState(InputManager.SHOOT_BUTTON));
+        Assert.True(input.getControlState(InputManager.SHOOT_BUTTON));
+        Driver.s_keys.Remove(Keys.Space);
+        input.update();
+        Assert.False(input.getControlState(InputManager.SHOOT_BUTTON));
+        Driver.s_keys.Add(Keys.Space);
+        input.update();
+        Driver.s_keys.Remove(Keys.Space);
+        Assert.True(input.getJustPressedControlState(InputManager.SHOOT_BUTTON));
+        input.update();
+    }
+}
