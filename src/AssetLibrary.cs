@@ -309,6 +309,23 @@ public class AssetLibrary {
         assetCollections[assetType.PARTICLES].addAsset("waterdrop2", new Asset("graphics/waterAnimSpriteSheet2"));
         assetCollections[assetType.PARTICLES].addAsset("smallcloud", new Asset("graphics/small-cloud"));   // was .png
 
+        // FINAL LEVEL
+        assetCollections[assetType.FINAL_LEVEL].addAsset("robotBody", new Asset("graphics/robotBody"));
+        assetCollections[assetType.FINAL_LEVEL].addAsset("robotLeftArm", new Asset("graphics/robotLeftArm"));
+        assetCollections[assetType.FINAL_LEVEL].addAsset("robotRightArm", new Asset("graphics/robotRightArm"));
+        assetCollections[assetType.FINAL_LEVEL].addAsset("steveBody", new Asset("graphics/steveBody"));
+        assetCollections[assetType.FINAL_LEVEL].addAsset("steveInnerArm", new Asset("graphics/steveInnerArm"));
+        assetCollections[assetType.FINAL_LEVEL].addAsset("steveOuterArm", new Asset("graphics/steveOuterArm"));
+        assetCollections[assetType.FINAL_LEVEL].addAsset("finalLevelBackground", new Asset("graphics/finalLevelBackground"));
+        assetCollections[assetType.FINAL_LEVEL].addAsset("finalLevelForeground", new Asset("graphics/finalLevelForeground"));
+        assetCollections[assetType.FINAL_LEVEL].addAsset("finalLevelPowerBarFrame", new Asset("graphics/finalLevelPowerBarFrame"));
+        assetCollections[assetType.FINAL_LEVEL].addAsset("finalLevelPowerBarBG", new Asset("graphics/finalLevelPowerBarBG"));
+        assetCollections[assetType.FINAL_LEVEL].addAsset("finalLevelPowerBar1", new Asset("graphics/finalLevelPowerBar1"));
+        assetCollections[assetType.FINAL_LEVEL].addAsset("finalLevelPowerBar2", new Asset("graphics/finalLevelPowerBar2"));
+        assetCollections[assetType.FINAL_LEVEL].addAsset("finalLevelFightText", new Asset("graphics/finalLevelFightText"));
+        assetCollections[assetType.FINAL_LEVEL].addAsset("finalLevelWinText", new Asset("graphics/finalLevelWinText"));
+        assetCollections[assetType.FINAL_LEVEL].addAsset("finalLevelLoseText", new Asset("graphics/finalLevelLoseText"));
+
         //MUSIC
         audioAssetCollections[audioType.MENU_MUSIC].addAsset("mainMenuMusic", new AudioAsset("audio/TranquilityBeforeTheStorm"));
         audioAssetCollections[audioType.GAME_MUSIC].addAsset("gameMusic", new AudioAsset("audio/WrathOfGod"));
@@ -328,6 +345,14 @@ public class AssetLibrary {
         audioAssetCollections[audioType.SOUND_EFFECT].addAsset("pope_bell", new AudioAsset("audio/Pope Bell"));
         audioAssetCollections[audioType.SOUND_EFFECT].addAsset("small_explosion", new AudioAsset("audio/Small Explosion"));
         audioAssetCollections[audioType.SOUND_EFFECT].addAsset("big_explosion", new AudioAsset("audio/Big Explosion"));
+        audioAssetCollections[audioType.SOUND_EFFECT].addAsset("robot_start", new AudioAsset("audio/robot_start"));
+        audioAssetCollections[audioType.SOUND_EFFECT].addAsset("final_game_bell", new AudioAsset("audio/final_game_bell"));
+        audioAssetCollections[audioType.SOUND_EFFECT].addAsset("punch1", new AudioAsset("audio/punch1"));
+        audioAssetCollections[audioType.SOUND_EFFECT].addAsset("punch2", new AudioAsset("audio/punch2"));
+        audioAssetCollections[audioType.SOUND_EFFECT].addAsset("punch3", new AudioAsset("audio/punch3"));
+        audioAssetCollections[audioType.SOUND_EFFECT].addAsset("punch4", new AudioAsset("audio/punch4"));
+        audioAssetCollections[audioType.SOUND_EFFECT].addAsset("game_victory", new AudioAsset("audio/game_victory"));
+        audioAssetCollections[audioType.SOUND_EFFECT].addAsset("game_lose", new AudioAsset("audio/game_lose"));
     }
 
     /// <summary>

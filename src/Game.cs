@@ -124,7 +124,21 @@ public class Game : Microsoft.Xna.Framework.Game
          m_envStack = new EnvStack();
          // The stack is created here, not in the constructor, so any EnvBase built before
          // LoadContent would see a null stack.
-         m_envStack.push(new MenuBase());
+         switch (startenv)
+         {
+             case "final":
+                 m_envStack.push(new FinalLevelBase());
+                 break;
+             case "editor":
+                 // The editor speaks through the console, and debug draws the hit boxes.
+                 debug = true;
+                 kConsoleOn = true;
+                 m_envStack.push(new EditorLoader());
+                 break;
+             default:
+                 m_envStack.push(new MenuBase());
+                 break;
+         }
 
          base.LoadContent();
     }
@@ -171,6 +185,17 @@ public class Game : Microsoft.Xna.Framework.Game
         set { playernum = value; }
     }
     private PlayerIndex playernum;
+
+    /// <summary>
+    /// The first screen, from the command line: "final" for the final fight stage, "editor" for the
+    /// level editor, anything else for the menu.
+    /// </summary>
+    public string StartEnv
+    {
+        get { return startenv; }
+        set { this.startenv = value; }
+    }
+    private string startenv;
 
     public bool StartUp
     {

@@ -30,13 +30,18 @@ public static class Driver
         return game;
     }
 
-    public static void frames(int count)
+    /// <summary>
+    /// Drawing under software GL is slow enough to make the fixed-step loop run several updates a
+    /// frame, so frames are drawn only for screens whose logic runs in render.
+    /// </summary>
+    public static void frames(int count, bool draw = false)
     {
         for (int i = 0; i < count; i++)
         {
-            // Drawing under software GL is slow enough to make the fixed-step loop run several
-            // updates a frame; the screens' logic does not need it.
-            game().SuppressDraw();
+            if (!draw)
+            {
+                game().SuppressDraw();
+            }
             game().RunOneFrame();
         }
     }

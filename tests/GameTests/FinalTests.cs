@@ -1,0 +1,33 @@
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+public class FinalTests
+{
+    [Fact]
+    public void theRobotRisesFightsWinsAndBackLeavesForTheMenu()
+    {
+        FinalLevelBase stage = (FinalLevelBase)Driver.show(() => new FinalLevelBase());
+        Assert.True(Driver.get<bool>(stage, "isRaisingRobot"));
+        for (int i = 0; i < 400 && !Driver.get<bool>(stage, "isFighting"); i++)
+        {
+            Driver.frames(1, true);
+        }
+        Assert.True(Driver.get<bool>(stage, "isFighting"));
+        Assert.False(Driver.get<bool>(stage, "isRaisingRobot"));
+
+        for (int punch = 0; punch < 40 && Driver.get<bool>(stage, "isFighting"); punch++)
+        {
+            Driver.hold(Keys.S, 5);
+            Driver.hold(Keys.W, 10);
+        }
+        Assert.True(Driver.get<float>(stage, "steveCurrentHealth") <= 0);
+        Assert.True(Driver.get<bool>(stage, "isVictorious"));
+        Assert.True(Driver.get<float>(stage, "robotCurrentHealth") < 100);
+
+        Driver.s_keys.Add(Keys.Escape);
+        Driver.frames(1, true);
+        Driver.s_keys.Remove(Keys.Escape);
+        Driver.frames(1);
+        Assert.IsType<MenuBase>(Driver.game().getEnvStack().currentEnv());
+    }
+}
