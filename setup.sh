@@ -1,8 +1,9 @@
 #!/usr/bin/env bash
-# Installs what a fresh machine lacks to build, run and test the game; does nothing where all is
-# there. Sourced by game.sh and test.sh, it also gives them a display and a sound output: Xvfb
-# where there is no DISPLAY, and OpenAL's null output where there is no sound device.
-packages="libfreeimage-dev libfreetype6 fonts-dejavu-core ffmpeg libsdl2-2.0-0 libopenal-dev xvfb"
+# Installs what a fresh machine lacks to build, run and test the game (xdotool clicks the mouse for
+# the editor's test); does nothing where all is there. Sourced by game.sh and test.sh, it also gives
+# them a display and a sound output: Xvfb where there is no DISPLAY, and OpenAL's null output where
+# there is no sound device.
+packages="libfreeimage-dev libfreetype6 fonts-dejavu-core ffmpeg libsdl2-2.0-0 libopenal-dev xvfb xdotool"
 missing=""
 for p in $packages; do
     dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"

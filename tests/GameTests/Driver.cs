@@ -55,6 +55,23 @@ public static class Driver
         frames(1);
     }
 
+    /// <summary>
+    /// Clicks a mouse button at a point of the display, which the game reads from the X server.
+    /// </summary>
+    public static void click(int x, int y, int button)
+    {
+        game();
+        foreach (string action in new string[] { "mousemove " + x + " " + y + " mousedown " + button, "mouseup " + button })
+        {
+            System.Diagnostics.Process.Start("xdotool", action).WaitForExit();
+            // SDL sees the mouse change only once it has read the X server's events, which the
+            // platform's own loop does between frames.
+            object platform = typeof(Microsoft.Xna.Framework.Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game());
+            platform.GetType().GetMethod("SdlRunLoop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(platform, null);
+            frames(2);
+        }
+    }
+
     public static void press(Keys key)
     {
         hold(key, 1);
