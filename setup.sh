@@ -19,7 +19,8 @@ done
 
 if [ -z "$DISPLAY" ]; then
     export DISPLAY=:99
-    if [ ! -e /tmp/.X11-unix/X99 ]; then
+    if ! kill -0 $(cat /tmp/.X99-lock 2>/dev/null) 2>/dev/null; then
+        rm -f /tmp/.X99-lock /tmp/.X11-unix/X99
         Xvfb :99 -screen 0 1280x720x24 >/dev/null 2>&1 &
         for i in $(seq 50); do [ -e /tmp/.X11-unix/X99 ] && break; sleep 0.1; done
     fi

@@ -112,7 +112,8 @@ public class LevelTests
     [Fact]
     public void finishingLevelOneOverEightyPercentSavesTheNextLevelWithTrialOff()
     {
-        System.Environment.SetEnvironmentVariable("GAME_STORAGE_ROOT", System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName()));
+        string root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
+        System.Environment.SetEnvironmentVariable("GAME_STORAGE_ROOT", root);
         Guide.IsTrialMode = false;
         try
         {
@@ -143,6 +144,7 @@ public class LevelTests
             Guide.IsTrialMode = true;
             Levels.unlockedLevel = 0;
             Driver.game().SaveDevice = null;
+            System.IO.Directory.Delete(root, true);
         }
     }
 
