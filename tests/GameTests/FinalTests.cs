@@ -3,6 +3,31 @@ using Xunit;
 
 public class FinalTests
 {
+    private static EnvBase startWith(string argument)
+    {
+        Game game = Driver.game();
+        game.StartEnv = argument;
+        typeof(Game).GetMethod("LoadContent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(game, null);
+        Driver.frames(1);
+        return game.getEnvStack().currentEnv();
+    }
+
+    [Fact]
+    public void theStartArgumentPicksTheFirstScreen()
+    {
+        try
+        {
+            Assert.IsType<FinalLevelBase>(startWith("final"));
+            Assert.IsType<EditorLoader>(startWith("editor"));
+            Assert.True(Game.debug && Game.kConsoleOn);
+        }
+        finally
+        {
+            Game.debug = Game.kConsoleOn = false;
+        }
+        Assert.IsType<MenuBase>(startWith(null));
+    }
+
     [Fact]
     public void theRobotRisesFightsWinsAndBackLeavesForTheMenu()
     {

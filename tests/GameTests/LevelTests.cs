@@ -114,6 +114,7 @@ public class LevelTests
     {
         string root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
         System.Environment.SetEnvironmentVariable("GAME_STORAGE_ROOT", root);
+        bool trial = Guide.IsTrialMode;
         Guide.IsTrialMode = false;
         try
         {
@@ -141,7 +142,7 @@ public class LevelTests
         }
         finally
         {
-            Guide.IsTrialMode = true;
+            Guide.IsTrialMode = trial;
             Levels.unlockedLevel = 0;
             Driver.game().SaveDevice = null;
             System.IO.Directory.Delete(root, true);
