@@ -13,7 +13,7 @@ if [ -n "$missing" ]; then
 fi
 # The content tool runs ffmpeg under these names.
 for t in ffprobe ffmpeg; do
-    command -v mgcb-$t >/dev/null || ln -s "$(command -v $t)" /usr/local/bin/mgcb-$t
+    command -v mgcb-$t >/dev/null || ln -sf "$(command -v $t)" /usr/local/bin/mgcb-$t
 done
 (cd "$(dirname "${BASH_SOURCE[0]}")" && dotnet tool restore >/dev/null) || exit 1
 
