@@ -15,6 +15,11 @@ public static class Driver
     /// </summary>
     public static List<Keys> s_keys;
 
+    private static object platformOf(Game game)
+    {
+        return typeof(Microsoft.Xna.Framework.Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game);
+    }
+
     public static Game game()
     {
         Game game = Game.getGame();
@@ -23,7 +28,7 @@ public static class Driver
             game.RunOneFrame();
             // No window manager hands the window focus under Xvfb, and Game.Update only runs the
             // screens while the window is active.
-            object platform = typeof(Microsoft.Xna.Framework.Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game);
+            object platform = platformOf(game);
             platform.GetType().GetProperty("IsActive").SetValue(platform, true);
             s_keys = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         }
@@ -66,7 +71,7 @@ public static class Driver
             System.Diagnostics.Process.Start("xdotool", action).WaitForExit();
             // SDL sees the mouse change only once it has read the X server's events, which the
             // platform's own loop does between frames.
-            object platform = typeof(Microsoft.Xna.Framework.Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game());
+            object platform = platformOf(game());
             platform.GetType().GetMethod("SdlRunLoop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(platform, null);
             frames(2);
         }
