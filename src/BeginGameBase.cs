@@ -43,8 +43,9 @@ class BeginGameBase : EnvBase {
 
 
     public override void render() {
-      // Throws if the frame list is empty.
-      cutsceneFrames[currentFrame].render(new Vector2(0, 0));
+      // Nothing is drawn while the frame list has no frame at this index.
+      if (currentFrame < cutsceneFrames.Count)
+        cutsceneFrames[currentFrame].render(new Vector2(0, 0));
     }
 
     public override void update(double dt)

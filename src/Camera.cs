@@ -76,12 +76,12 @@ public class Camera
     /// </summary>
     public static Vector3 screenToWorld(Vector3 screenCoords)
     {
-        // Inverse of worldToScreen: each unit of screen depth gives 2001 world Z units, and Y gets
-        // back half of Z.
+        // Inverse of worldToScreen: the gameplay offset comes off the screen depth before it is
+        // scaled back to world Z, and Y gets back half of that world Z.
         return new Vector3(
            (s_position.X + screenCoords.X),
-            (s_position.Y + screenCoords.Y + 0.5f * screenCoords.Z),
-            (screenCoords.Z * 2001) - Priority.kNearestGameplay);
+            (s_position.Y + screenCoords.Y + 0.5f * (screenCoords.Z - Priority.kNearestGameplay) * 2001),
+            (screenCoords.Z - Priority.kNearestGameplay) * 2001);
     }
 
     /// <summary>

@@ -90,6 +90,7 @@ public class EditorEnv : EnvBase
     private int m_currentType;
 
     private Boolean toggleYLimit = true;
+    private KeyboardState m_prevKeyState;
 
     private ObjectFactory.TypeEnum[] m_workingTypes =
     {
@@ -311,9 +312,10 @@ public class EditorEnv : EnvBase
         if (m_currentY > 5000 && toggleYLimit)
             m_currentY = 5000;
 
-        // This flips on every frame the key is down, so holding it toggles repeatedly.
-        if (currState.IsKeyDown(Keys.P))
+        // This flips once per press: only on the frame the key goes down.
+        if (currState.IsKeyDown(Keys.P) && !m_prevKeyState.IsKeyDown(Keys.P))
             toggleYLimit = !toggleYLimit;
+        m_prevKeyState = currState;
         if (currState.IsKeyDown(Keys.O))
             m_camera = new EditorCamera(new Vector3(0, 5000 - Game.kScreenHeight, 0.0f));
 

@@ -58,9 +58,9 @@ class EndGameBase : EnvBase
 
     override public void render()
     {
-        // Indexes the list directly. With no frames loaded, as after init, this throws
-        // ArgumentOutOfRangeException.
-        cutsceneFrames[currentFrame].render(new Microsoft.Xna.Framework.Vector2(0,0));
+        // With no frame at this index, as after init, nothing is drawn.
+        if (currentFrame < cutsceneFrames.Count)
+            cutsceneFrames[currentFrame].render(new Microsoft.Xna.Framework.Vector2(0,0));
     }
 
     override public void update(double dt)

@@ -28,11 +28,11 @@ public class EnvBase
     public static void SaveSpawnList(List<SpawnPoint> list, Levels.List level)
     {
         //saves a gather list of spawn points to Content folder
-        System.IO.FileStream file;
         try
         {
-            // Create truncates any existing file for this level.
-            file = new System.IO.FileStream(System.IO.Path.Combine("Content", "levels", Levels.s_names[(int)level]), System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Write);
+            // Create truncates any existing file for this level. The file is closed on leaving
+            // this block, also when an error cuts the writing short.
+            using System.IO.FileStream file = new System.IO.FileStream(System.IO.Path.Combine("Content", "levels", Levels.s_names[(int)level]), System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Write);
 
             System.IO.BinaryWriter writer = new System.IO.BinaryWriter(file);
 
@@ -59,8 +59,9 @@ public class EnvBase
             }
             writer.Close();
         }
-        catch (System.IO.IOException)
+        catch (System.IO.IOException e)
         {
+            Game.getGame().getConsole().print("Level not saved: " + e.Message, Color.Red);
         }
     }
 
@@ -71,11 +72,10 @@ public class EnvBase
     public static List<SpawnPoint> LoadSpawnList(Levels.List level)
     {
         //loads a gather list of spawn points to Content folder
-        System.IO.FileStream file;
         List<SpawnPoint> resultList = new List<SpawnPoint>();
         try
         {
-            file = new System.IO.FileStream(System.IO.Path.Combine("Content", "levels", Levels.s_names[(int)level]), System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+            using System.IO.FileStream file = new System.IO.FileStream(System.IO.Path.Combine("Content", "levels", Levels.s_names[(int)level]), System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
 
             System.IO.BinaryReader reader = new System.IO.BinaryReader(file);
             reader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
@@ -177,8 +177,7 @@ public class EnvBase
         int level;
         try
         {
-            System.IO.Stream file;
-            file = container.OpenFile("UnlockedLevel", System.IO.FileMode.Open);
+            using System.IO.Stream file = container.OpenFile("UnlockedLevel", System.IO.FileMode.Open);
             System.IO.BinaryReader reader = new System.IO.BinaryReader(file);
             reader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
 
@@ -205,10 +204,9 @@ public class EnvBase
     public static void SaveSpawnLog(List<SpawnPoint> list, Levels.List level)
     {
         //saves a gather list of spawn points to Content folder
-        System.IO.FileStream file;
         try
         {
-            file = new System.IO.FileStream(System.IO.Path.Combine("Content", "levels", Levels.s_names[(int)level] + "Log.txt"), System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Write);
+            using System.IO.FileStream file = new System.IO.FileStream(System.IO.Path.Combine("Content", "levels", Levels.s_names[(int)level] + "Log.txt"), System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Write);
 
             System.IO.StreamWriter writer = new System.IO.StreamWriter(file);
 

@@ -29,7 +29,8 @@ public class FadeOutEnv : EnvBase
     {
         Color i = Color.White;
 
-        double perc = m_timer / m_fullTimer;
+        // Held at 0 once the timer has run out, for the render that comes before the pop.
+        double perc = System.Math.Max(0.0, m_timer / m_fullTimer);
         // The colour goes from 255 down to 0 as the timer runs out; for example, with 1000 of 2000
         // ms left it is 127.
         byte val = (byte)(perc * 255);

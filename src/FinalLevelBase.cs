@@ -58,8 +58,8 @@ class FinalLevelBase : EnvBase
 	float steveRightArmXPosition = 780;
 	float steveRightArmYPosition = 258;
 	
-	float steveLeftArmRotation = 37;
-	float steveRightArmRotation = -37;
+	float steveLeftArmRotation = MathHelper.ToRadians(37);
+	float steveRightArmRotation = MathHelper.ToRadians(-37);
 	
 	float steveShakeDirection = 1;
 	

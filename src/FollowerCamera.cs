@@ -111,9 +111,7 @@ public class FollowerCamera : Camera
                 break;
 
             case State.kState_MoveTo:
-                // This reads the target's Z, so calling moveTo after clearing the target fails
-                // here.
-                s_position = m_targetPosition - new Vector3((Game.kScreenWidth / 2), (Game.kScreenHeight), m_target.position.Z);
+                s_position = m_targetPosition - new Vector3((Game.kScreenWidth / 2), (Game.kScreenHeight), m_targetPosition.Z);
 
                 s_position.Y -= (m_targetPosition.Z / 3);
                 // A move is a single jump, after which the camera stays put until a new target is

@@ -488,6 +488,7 @@ class MenuBase:EnvBase
 				{
 				     SaveUnlockedLevel(Levels.unlockedLevel);
 				}
+				playerswitched = false;
 				isMainScreen = false;
 				isLevelScreen = true;
             }

@@ -13,14 +13,14 @@ public class SoundManager
     public SoundManager() { }
 
     /// <summary>
-    /// Always loops and replaces the tracked instance. The previous instance is not stopped, so it
-    /// keeps playing and stopSound can no longer reach it.
+    /// Always loops and replaces the tracked instance, stopping the previous one first.
     /// </summary>
     public void playSound(SoundEffect sound, float volume)
     {
         currentSound = sound;
         if (currentSound != null)
         {
+            stopSound();
             SoundEffectInstance i = currentSound.CreateInstance();
             i.IsLooped = true;
             i.Volume = volume;
@@ -37,9 +37,10 @@ public class SoundManager
         {
             if (loop == true)
             {
-                // The looped path leaves volume at its default and ignores the argument.
+                stopSound();
                 SoundEffectInstance i = currentSound.CreateInstance();
                 i.IsLooped = true;
+                i.Volume = volume;
                 i.Play();
 
                 currentSoundInstance = i;

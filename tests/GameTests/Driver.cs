@@ -96,4 +96,9 @@ public static class Driver
     {
         return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
     }
+
+    public static void set(object owner, string field, object value)
+    {
+        owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(owner, value);
+    }
 }

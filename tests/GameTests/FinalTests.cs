@@ -39,6 +39,8 @@ public class FinalTests
         }
         Assert.True(Driver.get<bool>(stage, "isFighting"));
         Assert.False(Driver.get<bool>(stage, "isRaisingRobot"));
+        Driver.frames(1);
+        Assert.Equal(100f, Driver.get<float>(stage, "robotCurrentHealth"));
 
         for (int punch = 0; punch < 40 && Driver.get<bool>(stage, "isFighting"); punch++)
         {

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -119,5 +121,59 @@ public class RuleTests
         Driver.s_keys.Remove(Keys.Space);
         Assert.True(input.getJustPressedControlState(InputManager.SHOOT_BUTTON));
         input.update();
+    }
+
+    [Fact]
+    public void screenToWorldUndoesWorldToScreenAndAMoveNeedsNoTarget()
+    {
+        Driver.game();
+        new Camera(new Vector3(100, 200, 0));
+        Vector3 world = new Vector3(500, 4000, 600);
+        Vector3 back = Camera.screenToWorld(Camera.worldToScreen(world));
+        Assert.True(Vector3.Distance(world, back) < 0.1f, back.ToString());
+
+        FollowerCamera camera = new FollowerCamera(Vector3.Zero, null);
+        camera.moveTo(new Vector3(2000, 4000, 300), 1);
+        camera.update(16);
+        Assert.Equal(new Vector3(2000 - Game.kScreenWidth / 2, 4000 - Game.kScreenHeight - 100, 0), Camera.s_position);
+    }
+
+    [Fact]
+    public void aNewLoopedSoundStopsTheOneBeforeAndTakesItsVolume()
+    {
+        SoundManager sound = Driver.game().getSoundManager();
+        SoundEffect music = Driver.game().getAssetLibrary().getAudio(AssetLibrary.audioType.MENU_MUSIC)["mainMenuMusic"].sound;
+        sound.playSound(music, 0.8f);
+        SoundEffectInstance first = Driver.get<SoundEffectInstance>(sound, "currentSoundInstance");
+        sound.playSound(music, 0.3f, true);
+        SoundEffectInstance second = Driver.get<SoundEffectInstance>(sound, "currentSoundInstance");
+        Assert.Equal(SoundState.Stopped, first.State);
+        Assert.Equal(SoundState.Playing, second.State);
+        Assert.Equal(0.3f, second.Volume);
+        sound.stopSound();
+    }
+
+    [Fact]
+    public void aCutsceneWithNoFramesDrawsAndAFadePastItsEndDrawsBlack()
+    {
+        Driver.show(() => new BeginGameBase(new MenuBase()));
+        Driver.frames(1, true);
+
+        GraphicsDevice device = Driver.game().GraphicsDevice;
+        FadeOutEnv fade = new FadeOutEnv(new EnvBase(), 100);
+        Texture2D white = new Texture2D(device, 1, 1);
+        white.SetData(new Color[] { Color.White });
+        Driver.set(fade, "m_prevScreen", white);
+        Driver.set(fade, "m_timer", -1.0);
+        RenderTarget2D target = new RenderTarget2D(device, 1, 1);
+        device.SetRenderTarget(target);
+        device.Clear(Color.Black);
+        Driver.game().getSpriteBatch().Begin();
+        fade.render();
+        Driver.game().getSpriteBatch().End();
+        device.SetRenderTarget(null);
+        Color[] pixel = new Color[1];
+        target.GetData(pixel);
+        Assert.Equal(Color.Black, pixel[0]);
     }
 }
