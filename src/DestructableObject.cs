@@ -524,8 +524,12 @@ public class DestructableObject : ViewableObject
         }
 
         // Shadow shrinks with height: 1000 units above the ground gives a zScale of 1 and a
-        // zero-size shadow, 500 gives half. If nothing was found, lowestPoint stays at
-        // float.MaxValue and the scale becomes very large.
+        // zero-size shadow, 500 gives half. If nothing was found, there is no shadow.
+        if (lowestPoint == float.MaxValue)
+        {
+            this.shadowDest = new Rectangle();
+            return;
+        }
         float zScale = (lowestPoint - origin.Y) / 1000f;
 
         Vector3 leftPoint = new Vector3(origin.X - c.collisionBoxOriginOffset.X, lowestPoint, origin.Z + c.collisionBoxDimentions.Z);
@@ -609,6 +613,12 @@ public class DestructableObject : ViewableObject
             {
                 if (obj.collisionMin.Y < max.Y + currVelocity.Y)
                 {
+                    // An object at full fall speed breaks as it lands here, since the cut below
+                    // keeps the landing check above from seeing full speed.
+                    if (currVelocity.Y == maxDnSpeed.Y)
+                    {
+                        destroy();
+                    }
                     // Velocity is cut to land exactly on the floor's top instead of going past it.
                     currVelocity.Y = obj.collisionMin.Y - max.Y;
                 }
@@ -655,7 +665,7 @@ public class DestructableObject : ViewableObject
 
             foreach (CollidableObject obj in destructable)
             {
-                if (obj.collisionMax.Y < min.Y + currVelocity.Y)
+                if (obj.collisionMax.Y > min.Y + currVelocity.Y)
                 {
                     destroy();
                     currVelocity = jumpSpeed + new Vector3(-2, 0, 0);

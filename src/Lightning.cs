@@ -154,9 +154,9 @@ public class Lightning
         {
             if (target.X - position.X > 0)
             {
-                return (float)Math.PI;
+                return (float)-Math.PI / 2;
             }
-            return (float)-Math.PI;
+            return (float)Math.PI / 2;
         }
         // Acos of the horizontal share of the on-screen length gives the angle from the X axis;
         // the sign comes from the on-screen vertical direction.
@@ -344,10 +344,10 @@ public class Lightning
                             position.Z >= collidedObject.collisionMin.Z - depth * scale - radius)
                         {
                             // An origin already inside the widened box counts as a hit at distance
-                            // 0.
+                            // 0, and the next object is checked.
                             objectsToStrike.Add(collidedObject);
                             distances.Add(0);
-                            break;
+                            continue;
                         }
 
                         // First need to check intersection with the 4 sides

@@ -737,7 +737,7 @@ class PersonObject : DynamicObject
         currVelocity = new Vector3(vel, 0, 0); //any random speed instantly
 
         //if we are too slow, we will make our hero look laggy in his animations...
-        if (currVelocity.X < (0.75))
+        if (Math.Abs(currVelocity.X) < (0.75))
         {
             // This relies on the base constructor having already built stasis; init would fail on
             // a null stasis otherwise.
@@ -791,10 +791,9 @@ class PersonObject : DynamicObject
         //and update velocity if needed while we're at it
         if (thisType.Equals(Type.Human) || thisType.Equals(Type.Pope))
         {//they get turned around is the pope or the human
-            // The check fires on every update while the position lies outside 0 to levelWidth.
-            // Turning here only works because the reversed velocity carries the person back inside
-            // within a frame or two.
-            if (position.X < 0 || position.X > LevelBase.levelWidth)
+            // A person outside 0 to levelWidth is turned only while still heading further out, so
+            // one who overshot by several steps walks back in.
+            if ((position.X < 0 && currVelocity.X < 0) || (position.X > LevelBase.levelWidth && currVelocity.X > 0))
             {
                 currVelocity = -currVelocity;
             }

@@ -502,6 +502,11 @@ class VehicleObject : DynamicObject {
     }
     public void fallDown() {
         isCrashing = true;
+        // An erratic helicopter stops bobbing, so that it falls.
+        if (isErratic) {
+            isErratic = false;
+            currVelocity.Y = 0;
+        }
         // Adding SPEED to Y keeps any horizontal drift, so the helicopter falls in an arc until
         // the ground check destroys it.
         currVelocity = currVelocity + new Vector3(0, SPEED, 0);
@@ -509,6 +514,8 @@ class VehicleObject : DynamicObject {
 
     public void disable(){
         isDisabled = true;
+        // A vehicle that had lost control stops crashing, so that updateCar holds it still.
+        isCrashing = false;
         // A frame rate of 0 freezes the sprite; updateCar zeroes the velocity.
         currentAnimation.setFrameRate(0);
     }

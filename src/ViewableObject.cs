@@ -161,7 +161,7 @@ public class ViewableObject : CollidableObject
             FrontCloud = new ViewableObject.Type(ObjectFactory.TypeEnum.FrontCloud, new Vector3(250, 160, 0), new Vector3(500, 165, 100),
                 frames = new List<Frame>() 
                 {
-                     new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.STATIC_WORLD_OBJECTS).get("frontcloud"), new Rectangle(0,0,500,165),0, new Vector2(205,160))
+                     new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.STATIC_WORLD_OBJECTS).get("frontcloud"), new Rectangle(0,0,500,165),0, new Vector2(250,160))
                 });
 
             BackCloud = new ViewableObject.Type(ObjectFactory.TypeEnum.BackCloud, new Vector3(102, 0, 0), new Vector3(205, 0, 100),

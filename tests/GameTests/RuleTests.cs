@@ -176,4 +176,66 @@ public class RuleTests
         target.GetData(pixel);
         Assert.Equal(Color.Black, pixel[0]);
     }
+
+    private static List<CollidableObject> emptyLevel()
+    {
+        LevelBase level = (LevelBase)Driver.show(() => new LevelBase(Levels.List.kHandOfThor));
+        List<CollidableObject> list = Driver.get<List<CollidableObject>>(level, "m_objectList");
+        list.Clear();
+        return list;
+    }
+
+    [Fact]
+    public void aBoltStartingInsideOneObjectStillFindsTheOthers()
+    {
+        List<CollidableObject> list = emptyLevel();
+        CollidableObject first = box(list, ObjectFactory.TypeEnum.Car, new Vector3(0, 0, 0), new Vector3(100, 100, 100));
+        CollidableObject second = box(list, ObjectFactory.TypeEnum.Car, new Vector3(20, 20, 20), new Vector3(120, 120, 120));
+        Lightning bolt = new Lightning(new Vector3(50, 50, 50), new Vector3(50, 500, 50), Lightning.highStrength);
+        List<DestructableObject> struck;
+        List<float> distances;
+        bolt.getObjectsOnPath(list, out struck, out distances, true, false);
+        Assert.Equal(new List<DestructableObject>() { (DestructableObject)first, (DestructableObject)second }, struck);
+    }
+
+    [Fact]
+    public void aHelicopterMadeErraticThenStruckByAMediumBoltFallsAndBreaks()
+    {
+        List<CollidableObject> list = emptyLevel();
+        VehicleObject helicopter = (VehicleObject)ObjectFactory.get(ObjectFactory.TypeEnum.Helicopter, new Vector3(1500, 4600, 100));
+        list.Add(helicopter);
+        helicopter.takeHit(new HitInfo(HitType.Hit_Lightning, 2, null));
+        for (int i = 0; i < 10; i++)
+        {
+            helicopter.update(16);
+        }
+        helicopter.takeHit(new HitInfo(HitType.Hit_Lightning, 5, null));
+        for (int i = 0; i < 300 && !helicopter.isDestroyed; i++)
+        {
+            helicopter.update(16);
+        }
+        Assert.True(helicopter.isDestroyed);
+    }
+
+    [Fact]
+    public void aPersonPastTheLevelEdgeWalksBackIn()
+    {
+        emptyLevel();
+        PersonObject person = (PersonObject)ObjectFactory.get(ObjectFactory.TypeEnum.Human, new Vector3(1500, 5000, 100));
+        person.move(LevelBase.levelWidth + 30 - person.position.X, 0, 0);
+        Driver.set(person, "currVelocity", new Vector3(-1, 0, 0));
+        for (int i = 0; i < 40; i++)
+        {
+            person.update(16);
+        }
+        Assert.True(person.position.X < LevelBase.levelWidth, person.position.ToString());
+    }
+
+    [Fact]
+    public void aFrontCloudIsDrawnCentredOnItsBox()
+    {
+        Driver.game();
+        ViewableObject.Type cloud = ViewableObject.Type.FrontCloud;
+        Assert.Equal(new Vector2(cloud.collisionBoxOriginOffset.X, cloud.collisionBoxOriginOffset.Y), cloud.idleFrames[0].origin);
+    }
 }
