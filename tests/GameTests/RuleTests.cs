@@ -60,9 +60,7 @@ public class RuleTests
     [Fact]
     public void collisionAndContainmentFollowTheBoxes()
     {
-        LevelBase level = (LevelBase)Driver.show(() => new LevelBase(Levels.List.kHandOfThor));
-        List<CollidableObject> list = Driver.get<List<CollidableObject>>(level, "m_objectList");
-        list.Clear();
+        List<CollidableObject> list = emptyLevel();
         CollidableObject a = box(list, ObjectFactory.TypeEnum.Car, new Vector3(0, 0, 0), new Vector3(100, 100, 100));
         CollidableObject overlapping = box(list, ObjectFactory.TypeEnum.Car, new Vector3(50, 50, 50), new Vector3(150, 150, 150));
         CollidableObject touching = box(list, ObjectFactory.TypeEnum.Car, new Vector3(100, 0, 0), new Vector3(120, 100, 100));
