@@ -75,8 +75,8 @@ public class CollidableObject
         set { min = value; }
     }
 
-	protected Type a;
-    public Type myType { get { return a; } }
+	protected Type thisType;
+    public Type myType { get { return thisType; } }
 
     protected SpawnPoint spawner;
     
@@ -94,10 +94,10 @@ public class CollidableObject
     /// </summary>
     protected void init(Type type, Vector3 center)
     {
-        a = type;
+        thisType = type;
         origin = center;
-        min = origin - a.collisionBoxOriginOffset;
-        max = min + a.collisionBoxDimentions;
+        min = origin - thisType.collisionBoxOriginOffset;
+        max = min + thisType.collisionBoxDimentions;
     }
 
     public void setSpawnPoint(SpawnPoint spawnPoint)
@@ -169,7 +169,7 @@ public class CollidableObject
 	                bottommin = new Vector2(bottomTemp.X, bottomTemp.Y);
 					c = Color.Orange;
 				}
-				else if(this.a.Equals(VehicleObject.Type.GasTruck))
+				else if(this.thisType.Equals(VehicleObject.Type.GasTruck))
 				{
 				VehicleObject temp = (VehicleObject) this;
 					float toAdd = temp.explosionAffectArea;
@@ -204,7 +204,7 @@ public class CollidableObject
 	                bottommin = new Vector2(bottomTemp.X, bottomTemp.Y);
 					c = Color.Blue;
 				}
-				else if (this.a.Equals(VehicleObject.Type.Firetruck))
+				else if (this.thisType.Equals(VehicleObject.Type.Firetruck))
 				{
 					VehicleObject temp = (VehicleObject) this;
 					float toAdd = temp.splashAffectArea;
@@ -235,7 +235,7 @@ public class CollidableObject
 					Vector3 newMax = new Vector3 (this.max.X + height, this.max.Y + width, this.max.Z + depth);
 					// For a Tower, only the X reach is grown. Y is reset to the original box, and
 					// Z is pinned to max.Z, so the outline is a strip along X.
-					if (temp.a == AbsorberObject.Type.Tower)
+					if (temp.myType == AbsorberObject.Type.Tower)
 					{
 						newMin = new Vector3(newMin.X, this.min.Y, this.max.Z);
 						newMax = new Vector3(newMax.X, this.max.Y, this.max.Z);
@@ -302,7 +302,7 @@ public class CollidableObject
 	                bottommin = new Vector2(bottomTemp.X, bottomTemp.Y);
 					c = Color.Orange;
 				}
-				else if(this.a.Equals(VehicleObject.Type.GasTruck))
+				else if(this.thisType.Equals(VehicleObject.Type.GasTruck))
 				{
 					VehicleObject temp = (VehicleObject) this;
 					float toAdd = temp.explosionAffectArea;
@@ -337,7 +337,7 @@ public class CollidableObject
 	                bottommin = new Vector2(bottomTemp.X, bottomTemp.Y);
 					c = Color.Blue;
 				}
-				else if (this.a.Equals(VehicleObject.Type.Firetruck))
+				else if (this.thisType.Equals(VehicleObject.Type.Firetruck))
 				{
 					VehicleObject temp = (VehicleObject) this;
 					float toAdd = temp.splashAffectArea;
@@ -368,7 +368,7 @@ public class CollidableObject
 					Vector3 lowMax = new Vector3 (this.max.X + height, this.max.Y + width, this.min.Z - depth);
 					// For a Tower, the bottom face again keeps only the X growth, with Y from the
 					// original box and Z pinned to min.Z.
-					if (temp.a == AbsorberObject.Type.Tower)
+					if (temp.myType == AbsorberObject.Type.Tower)
 					{
 						lowMin = new Vector3(lowMin.X, this.min.Y, this.min.Z);
 						lowMax = new Vector3(lowMax.X, this.max.Y, this.min.Z);

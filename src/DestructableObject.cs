@@ -116,7 +116,7 @@ public class DestructableObject : ViewableObject
     protected Animation showOnFire;
     protected Animation showWet;
 
-    protected Type c;
+    protected Type thisType;
 
     /// <summary>
     /// Gets the currently active LevelBase Environmnet.
@@ -171,11 +171,11 @@ public class DestructableObject : ViewableObject
     /// </summary>
     void init(Type type, Vector3 center)
     {
-        c = type;
+        thisType = type;
 
         // Built from the type's destruction data, so the type must be fully set up before this
         // object is created.
-        destruction = new Animation(c.destroyedName, c.destroyedFramerate, c.destroyedLoopable, c.destroyedFrames);
+        destruction = new Animation(thisType.destroyedName, thisType.destroyedFramerate, thisType.destroyedLoopable, thisType.destroyedFrames);
 
         weteffects = new List<CollidableObject>();
         delayedHits = new List<HitInfo>();
@@ -268,20 +268,20 @@ public class DestructableObject : ViewableObject
         LevelBase.makeShock(position);
         // Extra shocks are placed by fixed offsets per building type to cover taller buildings.
         // Types other than these four get only the first shock.
-        if (this.c == BuildingObject.Type.SmallBuilding)
+        if (this.thisType == BuildingObject.Type.SmallBuilding)
         {
             //small building is small.
             LevelBase.makeShock(position + new Vector3(90, 0, 0));
             LevelBase.makeShock(position + new Vector3(75, -50, 0));
         }
-        else if (this.c == BuildingObject.Type.MedBuilding)
+        else if (this.thisType == BuildingObject.Type.MedBuilding)
         {
             LevelBase.makeShock(position + new Vector3(110, 0, 0));
             LevelBase.makeShock(position + new Vector3(75, -70, 0));
             LevelBase.makeShock(position + new Vector3(90, -110, 0));
             LevelBase.makeShock(position + new Vector3(-10, -110, 0));
         }
-        else if (this.c == BuildingObject.Type.LargeBuilding)
+        else if (this.thisType == BuildingObject.Type.LargeBuilding)
         {
             LevelBase.makeShock(position + new Vector3(110, 0, 0));
             LevelBase.makeShock(position + new Vector3(75, -70, 0));
@@ -295,7 +295,7 @@ public class DestructableObject : ViewableObject
             LevelBase.makeShock(position + new Vector3(40, -249, 0));
             LevelBase.makeShock(position + new Vector3(-10, -245, 0));
         }
-        else if (this.c == BuildingObject.Type.Skyscraper)
+        else if (this.thisType == BuildingObject.Type.Skyscraper)
         {
             LevelBase.makeShock(position + new Vector3(110, 0, 0));
             LevelBase.makeShock(position + new Vector3(75, -70, 0));
@@ -512,7 +512,7 @@ public class DestructableObject : ViewableObject
 
         // The search starts one box height below min.Y and reaches 1000 units further, so only
         // surfaces under the object are found.
-        List<CollidableObject> touching = LevelBase.collidesWith(new Vector3(min.X, min.Y + c.collisionBoxDimentions.Y, min.Z), new Vector3(max.X, max.Y + 1000, max.Z), this);
+        List<CollidableObject> touching = LevelBase.collidesWith(new Vector3(min.X, min.Y + thisType.collisionBoxDimentions.Y, min.Z), new Vector3(max.X, max.Y + 1000, max.Z), this);
         foreach (CollidableObject obj in touching)
         {
             // The walkable surface with the smallest collisionMin.Y is kept as the shadow's ground
@@ -532,8 +532,8 @@ public class DestructableObject : ViewableObject
         }
         float zScale = (lowestPoint - origin.Y) / 1000f;
 
-        Vector3 leftPoint = new Vector3(origin.X - c.collisionBoxOriginOffset.X, lowestPoint, origin.Z + c.collisionBoxDimentions.Z);
-        Vector3 rightPoint = new Vector3(leftPoint.X + c.collisionBoxDimentions.X, lowestPoint, origin.Z);
+        Vector3 leftPoint = new Vector3(origin.X - thisType.collisionBoxOriginOffset.X, lowestPoint, origin.Z + thisType.collisionBoxDimentions.Z);
+        Vector3 rightPoint = new Vector3(leftPoint.X + thisType.collisionBoxDimentions.X, lowestPoint, origin.Z);
 
         Vector3 left = Camera.worldToScreen(leftPoint);
         Vector3 right = Camera.worldToScreen(rightPoint);
@@ -595,7 +595,7 @@ public class DestructableObject : ViewableObject
         {
             // The probe covers the span between the box bottom and where it will be after this
             // frame's move, so fast falls do not pass through thin floors.
-            touching = LevelBase.collidesWith(new Vector3(max.X - (c.collisionBoxDimentions.X - 1), max.Y, max.Z - (c.collisionBoxDimentions.Z - 1)), new Vector3(max.X - 1, max.Y + currVelocity.Y, max.Z - 1), this);
+            touching = LevelBase.collidesWith(new Vector3(max.X - (thisType.collisionBoxDimentions.X - 1), max.Y, max.Z - (thisType.collisionBoxDimentions.Z - 1)), new Vector3(max.X - 1, max.Y + currVelocity.Y, max.Z - 1), this);
 
             foreach (CollidableObject obj in touching)
             {
@@ -641,7 +641,7 @@ public class DestructableObject : ViewableObject
         {
             // Upward probe spans from the box top to where the top will be after this frame's
             // move.
-            touching = LevelBase.collidesWith(new Vector3(min.X + 1, min.Y + currVelocity.Y, min.Z + 1), new Vector3(min.X + (c.collisionBoxDimentions.X - 1), min.Y, min.Z + (c.collisionBoxDimentions.Z - 1)), this);
+            touching = LevelBase.collidesWith(new Vector3(min.X + 1, min.Y + currVelocity.Y, min.Z + 1), new Vector3(min.X + (thisType.collisionBoxDimentions.X - 1), min.Y, min.Z + (thisType.collisionBoxDimentions.Z - 1)), this);
 
             foreach (CollidableObject obj in touching)
             {
@@ -689,7 +689,7 @@ public class DestructableObject : ViewableObject
         if (isWet)
         {
             // A wet object is tinted blue and drawn directly, bypassing the base draw.
-            currentAnimation.render(new Vector2(screenCoord.X, screenCoord.Y), new Color(0.5f, 0.5f, 1f), HandleFlip(), this.screenCoord.Z + c.depthOffset * c.spriteDepth);
+            currentAnimation.render(new Vector2(screenCoord.X, screenCoord.Y), new Color(0.5f, 0.5f, 1f), HandleFlip(), this.screenCoord.Z + thisType.depthOffset * thisType.spriteDepth);
         }
         else
         {

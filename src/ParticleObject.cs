@@ -177,7 +177,7 @@ class ParticleObject : ViewableObject {
         if (negativeDollar) {
             // Colour (1, 0.1, 0.1) keeps red and nearly drops green and blue; depth is the screen
             // Z plus the offset scaled by sprite depth.
-            currentAnimation.render(new Vector2(screenCoord.X, screenCoord.Y), new Color(1, .1f, .1f), SpriteEffects.None, screenCoord.Z+b.depthOffset*b.spriteDepth);
+            currentAnimation.render(new Vector2(screenCoord.X, screenCoord.Y), new Color(1, .1f, .1f), SpriteEffects.None, screenCoord.Z+thisType.depthOffset*thisType.spriteDepth);
         } else base.draw();
     }
     /// <summary>

@@ -7,7 +7,7 @@ public class ViewableObject : CollidableObject
 {
     protected Animation currentAnimation, stasis;
     protected float sDepth;
-    protected Type b;
+    protected Type thisType;
     protected Vector3 screenCoord;
     /// <summary>
     /// Shared, immutable description of one scenery kind; ViewableObject instances hold a reference
@@ -217,7 +217,7 @@ public class ViewableObject : CollidableObject
     }
     public bool walkable
     {
-        get{ return b.walkable; }
+        get{ return thisType.walkable; }
     }
     
     public ViewableObject(Type type, Vector3 placement) : base(type, placement)
@@ -231,12 +231,12 @@ public class ViewableObject : CollidableObject
     /// </summary>
     private void init(Type type, Vector3 placement)
     {
-        b = type;
+        thisType = type;
         
-        stasis = new Animation(b.idleName, b.idleFramerate, b.idleLoopable, b.idleFrames);
+        stasis = new Animation(thisType.idleName, thisType.idleFramerate, thisType.idleLoopable, thisType.idleFrames);
         currentAnimation = stasis;
 
-        sDepth = b.spriteDepth;
+        sDepth = thisType.spriteDepth;
     }
 
     /// <summary>
@@ -267,25 +267,25 @@ public class ViewableObject : CollidableObject
         {
             // Destructable objects pass a flip from HandleFlip; all branches share the same depth,
             // screen Z plus depthOffset scaled by spriteDepth.
-            currentAnimation.render(new Vector2(screenCoord.X, screenCoord.Y), ((DestructableObject)this).HandleFlip(), screenCoord.Z + b.depthOffset * b.spriteDepth);
+            currentAnimation.render(new Vector2(screenCoord.X, screenCoord.Y), ((DestructableObject)this).HandleFlip(), screenCoord.Z + thisType.depthOffset * thisType.spriteDepth);
         }
-        else if (b == Type.Hills || b == Type.TutorailSign1 || b == Type.TutorailSign3)
+        else if (thisType == Type.Hills || thisType == Type.TutorailSign1 || thisType == Type.TutorailSign3)
         {
             // Hills and the two-part signs force frame 0 then frame 1 every draw, so their
             // animation index after update never decides what shows; these types need at least two
             // frames.
             currentAnimation.setCurrentFrame(0);
-            currentAnimation.render(new Vector2(screenCoord.X, screenCoord.Y), screenCoord.Z + b.depthOffset * b.spriteDepth);
+            currentAnimation.render(new Vector2(screenCoord.X, screenCoord.Y), screenCoord.Z + thisType.depthOffset * thisType.spriteDepth);
 
             currentAnimation.setCurrentFrame(1);
             // Frame 1 is drawn to the right of frame 0 by frame 0's source width, so the pair
             // reads as one wide image; for TutorailSign1 that places the 280-wide part at X +
             // 2048.
-            currentAnimation.render(new Vector2(screenCoord.X + currentAnimation.frames[0].sourceRectangle.Width, screenCoord.Y), screenCoord.Z + b.depthOffset * b.spriteDepth);
+            currentAnimation.render(new Vector2(screenCoord.X + currentAnimation.frames[0].sourceRectangle.Width, screenCoord.Y), screenCoord.Z + thisType.depthOffset * thisType.spriteDepth);
         }
         else
         {
-            currentAnimation.render(new Vector2(screenCoord.X, screenCoord.Y), screenCoord.Z + b.depthOffset * b.spriteDepth);
+            currentAnimation.render(new Vector2(screenCoord.X, screenCoord.Y), screenCoord.Z + thisType.depthOffset * thisType.spriteDepth);
         }
     }
 }
