@@ -12,9 +12,9 @@ public class BoundryObject : CollidableObject
         /// Each boundary is thin on one axis and 99999 on the others, so one object covers a whole
         /// side, ceiling or back plane.
         /// </summary>
-        public static readonly BoundryObject.Type SideBoundry = new BoundryObject.Type((ObjectFactory.TypeEnum)27, new Vector3(0, 0, 0), new Vector3(1, 99999, 1000));
-        public static readonly BoundryObject.Type HeightBoundry = new BoundryObject.Type((ObjectFactory.TypeEnum)28, new Vector3(0, 0, 0), new Vector3(99999, 1, 1000));
-        public static readonly BoundryObject.Type DepthBoundry = new BoundryObject.Type((ObjectFactory.TypeEnum)29, new Vector3(0, 0, 0), new Vector3(99999, 99999, 1));
+        public static readonly BoundryObject.Type SideBoundry = new BoundryObject.Type(ObjectFactory.TypeEnum.SideBoundry, new Vector3(0, 0, 0), new Vector3(1, 99999, 1000));
+        public static readonly BoundryObject.Type HeightBoundry = new BoundryObject.Type(ObjectFactory.TypeEnum.HeightBoundry, new Vector3(0, 0, 0), new Vector3(99999, 1, 1000));
+        public static readonly BoundryObject.Type DepthBoundry = new BoundryObject.Type(ObjectFactory.TypeEnum.DepthBoundry, new Vector3(0, 0, 0), new Vector3(99999, 99999, 1));
 
         /// <summary>
         /// Returns null for type values that are not boundaries.

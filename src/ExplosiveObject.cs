@@ -153,7 +153,7 @@ class ExplosiveObject : BuildingObject
         //Hardcoded list of different ExplosiveObjectTypes.
         static Type ()
         {
-            short typeEnum      = (short)ObjectFactory.TypeEnum.GasStation;
+            ObjectFactory.TypeEnum typeEnum = ObjectFactory.TypeEnum.GasStation;
             Vector3 origin      = new Vector3(150f, 170f, 0f);
             Vector3 collisionMax      = new Vector3(300f, 168f, 150f);
 
@@ -174,9 +174,9 @@ class ExplosiveObject : BuildingObject
             severelyFrames.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.BUILDINGS).get("gasstationdamaged"), 
                 new Rectangle(0, 0, 295, 171), 0, new Vector2(147,171)));
             
-            GasStation = new Type((ObjectFactory.TypeEnum)typeEnum, origin, collisionMax, stasisFrames, destroyedFrames, damagedFrames, severelyFrames);
+            GasStation = new Type(typeEnum, origin, collisionMax, stasisFrames, destroyedFrames, damagedFrames, severelyFrames);
 
-            typeEnum = (short)ObjectFactory.TypeEnum.GasTank;
+            typeEnum = ObjectFactory.TypeEnum.GasTank;
             origin = new Vector3(20f, 30f, 0f);
             collisionMax = new Vector3(33f, 30f, 40f);
 
@@ -196,7 +196,7 @@ class ExplosiveObject : BuildingObject
             severelyFrames = new List<Frame>();
             severelyFrames.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.BUILDINGS).get("gastank"), 
                 new Rectangle(0, 0, 33, 48), 0, new Vector2(16, 48)));
-            GasTank = new Type((ObjectFactory.TypeEnum)typeEnum, origin, collisionMax, stasisFrames, destroyedFrames, damagedFrames, severelyFrames);
+            GasTank = new Type(typeEnum, origin, collisionMax, stasisFrames, destroyedFrames, damagedFrames, severelyFrames);
         }
         
 

@@ -176,8 +176,6 @@ public class HandOfThor: ViewableObject
         {
             // Runs on first use of Type and needs the asset library already loaded, since every
             // frame pulls a texture from it.
-            short typeEnum = (short)ObjectFactory.TypeEnum.HandOfThor;
-           
             Vector3 position = (new Vector3(60f, 179f, 0f));
             Vector3 collisionMax = (new Vector3(121f, 179f, 121f));
             
@@ -193,7 +191,7 @@ public class HandOfThor: ViewableObject
             victoryFrames.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.HAND).get("handvictory"),
             new Rectangle(0, 0, 194, 293), 0, new Vector2(67, 83)));
             
-            HandOfThor = new Type((ObjectFactory.TypeEnum)typeEnum, position, collisionMax, stasisFrames, shootFrames, victoryFrames);
+            HandOfThor = new Type(ObjectFactory.TypeEnum.HandOfThor, position, collisionMax, stasisFrames, shootFrames, victoryFrames);
 
 
         }

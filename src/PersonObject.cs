@@ -720,7 +720,7 @@ class PersonObject : DynamicObject
         {
             // Next(10) yields 0 to 9, so the speed is 1/8 to 10/8, that is 0.125 to 1.25 per
             // update. The pope instead always walks at 1.3125, faster than any ordinary person.
-            vel = ((float)(rSpeedGen.Next(PERSON_VALUE) + 1)) / 8;
+            vel = ((float)(rSpeedGen.Next(10) + 1)) / 8;
             if (thisType.Equals(Type.HumanLeft))
             {
                 if (Game.getGame().getEnvStack().currentEnv() is LevelBase)

@@ -41,7 +41,6 @@ class WaterpropObject : BuildingObject
         /// </summary>
         static Type()
         {
-            int value = WaterpropObject.WATERTOWER_VALUE;
             Vector3 orig = new Vector3(27, 61, 0);
             Vector3 cols = new Vector3(47, 61, 40);
 
@@ -63,9 +62,7 @@ class WaterpropObject : BuildingObject
             seFrames.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.WATER_PROPS)["firehydrant"], new Rectangle(0, 0, 205, 325), 0, new Vector2(102, 325)));
             List<Frame> SeverelyFrames = seFrames;
 
-            // The hydrant type is registered with WATERTOWER_VALUE (20) as its type value; the
-            // tower below uses 21.
-            WaterpropObject.Type.FireHydrant = new WaterpropObject.Type((ObjectFactory.TypeEnum)value, orig, cols, StasisFrames, ExplosionFrames, DamagedFrames, SeverelyFrames);
+            WaterpropObject.Type.FireHydrant = new WaterpropObject.Type(ObjectFactory.TypeEnum.FireHydrant, orig, cols, StasisFrames, ExplosionFrames, DamagedFrames, SeverelyFrames);
 
             orig = new Vector3(53, 146, 0);
             cols = new Vector3(69, 143, 80);
@@ -89,7 +86,7 @@ class WaterpropObject : BuildingObject
             seFrames2.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.WATER_PROPS)["watertowerdamaged"], new Rectangle(0, 0, 125, 143), 0, new Vector2(62, 143)));
             List<Frame> SeverelyFrames2 = seFrames2;
 
-            WaterpropObject.Type.WaterTower = new WaterpropObject.Type((ObjectFactory.TypeEnum)21, orig, cols, StasisFrames2, ExplosionFrames2, DamagedFrames2, SeverelyFrames2);
+            WaterpropObject.Type.WaterTower = new WaterpropObject.Type(ObjectFactory.TypeEnum.WaterTower, orig, cols, StasisFrames2, ExplosionFrames2, DamagedFrames2, SeverelyFrames2);
         }
 
         protected Type()
