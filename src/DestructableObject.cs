@@ -142,11 +142,7 @@ public class DestructableObject : ViewableObject
     /// <returns>A list of CollidableObject that this object is touching.</returns>
     public List<CollidableObject> getTouchingObjects()
     {
-        List<CollidableObject> touching = new List<CollidableObject>();
-
-        touching = LevelBase.collidesWith(this);
-
-        return touching;
+        return LevelBase.collidesWith(this);
     }
     #region Setters
     /// <summary>

@@ -286,8 +286,7 @@ public class EditorEnv : EnvBase
             }
         }
 
-        KeyboardState currState = new KeyboardState();
-        currState = Keyboard.GetState();
+        KeyboardState currState = Keyboard.GetState();
 
         // Because of the else-if chain, only one height or depth key applies per frame. The first
         // matching key in this order wins. Held keys repeat every frame, so X or B moves 50 units

@@ -59,8 +59,6 @@ public class Game : Microsoft.Xna.Framework.Game
         this.Window.Title = "The Angry Hand of God";
         this.Window.AllowUserResizing = false;
         Content.RootDirectory = "Content";
-        // Assigns Content to itself, so this line leaves it unchanged.
-        Content = this.Content;
 
         this.m_graphics = new GraphicsDeviceManager(this);
         this.m_graphics.PreferredBackBufferWidth = kScreenWidth;

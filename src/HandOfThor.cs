@@ -414,15 +414,13 @@ public class HandOfThor: ViewableObject
         {
             moveCollisionBox(x, 0, 0);
             origin.X += x;
-            Vector3 tpos = new Vector3(position.X, position.Y, position.Z);
-            cloud.move(tpos);
+            cloud.move(position);
         }
         
         if ((origin.Z + z) >= closestZ && (origin.Z + z) <= furthestZ)
         {
             moveCollisionBox(0, 0, z);
             origin.Z += z;
-            Vector3 tpos = new Vector3(position.X, position.Y, position.Z);
             // Unlike the X branch, this gives the cloud origin rather than position.
             cloud.move(origin);
         }

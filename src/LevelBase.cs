@@ -321,19 +321,17 @@ public class LevelBase : EnvBase
     {
         ParticleObject boom = new ParticleObject(ParticleObject.Type.Explosion, pos + new Vector3(26F, 0, 0));
         List<Frame> flareup;
-        List<Frame> smallflareup;
         // Only gas stations get the larger six-frame animation; every other type keeps the default
         // explosion frames.
         if (type.Equals(ExplosiveObject.Type.GasStation))
         {
-            smallflareup = new List<Frame>();
-            smallflareup.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.PARTICLES).get("explosionbig1"), new Rectangle(-100, 0, 540, 494), 0, new Vector2(280, 494)));
-            smallflareup.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.PARTICLES).get("explosionbig1"), new Rectangle(461, 0, 540, 494), 0, new Vector2(280, 494)));
-            smallflareup.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.PARTICLES).get("explosionbig1"), new Rectangle(1021, 0, 540, 494), 0, new Vector2(280, 494)));
-            smallflareup.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.PARTICLES).get("explosionbig2"), new Rectangle(0, 0, 560, 494), 0, new Vector2(280, 494)));
-            smallflareup.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.PARTICLES).get("explosionbig2"), new Rectangle(560, 0, 560, 494), 0, new Vector2(280, 494)));
-            smallflareup.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.PARTICLES).get("explosionbig2"), new Rectangle(1120, 0, 560, 494), 0, new Vector2(280, 494)));
-            flareup = smallflareup;
+            flareup = new List<Frame>();
+            flareup.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.PARTICLES).get("explosionbig1"), new Rectangle(-100, 0, 540, 494), 0, new Vector2(280, 494)));
+            flareup.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.PARTICLES).get("explosionbig1"), new Rectangle(461, 0, 540, 494), 0, new Vector2(280, 494)));
+            flareup.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.PARTICLES).get("explosionbig1"), new Rectangle(1021, 0, 540, 494), 0, new Vector2(280, 494)));
+            flareup.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.PARTICLES).get("explosionbig2"), new Rectangle(0, 0, 560, 494), 0, new Vector2(280, 494)));
+            flareup.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.PARTICLES).get("explosionbig2"), new Rectangle(560, 0, 560, 494), 0, new Vector2(280, 494)));
+            flareup.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.PARTICLES).get("explosionbig2"), new Rectangle(1120, 0, 560, 494), 0, new Vector2(280, 494)));
             boom.AnimationFrames = flareup;
             boom.AnimationFramerate = 5;
 

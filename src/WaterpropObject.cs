@@ -46,47 +46,39 @@ class WaterpropObject : BuildingObject
 
             List<Frame> sFrames = new List<Frame>();
             sFrames.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.WATER_PROPS)["firehydrant"], new Rectangle(0, 0, 77, 91), 0, new Vector2(37, 91)));
-            List<Frame> StasisFrames = sFrames;
 
             List<Frame> eFrames = new List<Frame>();
             eFrames.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.WATER_PROPS)["firehydrantdestroyed"], new Rectangle(0, 0, 73, 91), 0, new Vector2(38, 91)));
             eFrames.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.WATER_PROPS)["firehydrantdestroyed"], new Rectangle(73, 0, 73, 91), 0, new Vector2(38, 91)));
             eFrames.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.WATER_PROPS)["firehydrantdestroyed"], new Rectangle(146, 0, 73, 91), 0, new Vector2(38, 91)));
-            List<Frame> ExplosionFrames = eFrames;
 
             List<Frame> dFrames = new List<Frame>();
             dFrames.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.WATER_PROPS)["firehydrant"], new Rectangle(0, 0, 205, 325), 0, new Vector2(102, 325)));
-            List<Frame> DamagedFrames = dFrames;
 
             List<Frame> seFrames = new List<Frame>();
             seFrames.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.WATER_PROPS)["firehydrant"], new Rectangle(0, 0, 205, 325), 0, new Vector2(102, 325)));
-            List<Frame> SeverelyFrames = seFrames;
 
-            WaterpropObject.Type.FireHydrant = new WaterpropObject.Type(ObjectFactory.TypeEnum.FireHydrant, orig, cols, StasisFrames, ExplosionFrames, DamagedFrames, SeverelyFrames);
+            WaterpropObject.Type.FireHydrant = new WaterpropObject.Type(ObjectFactory.TypeEnum.FireHydrant, orig, cols, sFrames, eFrames, dFrames, seFrames);
 
             orig = new Vector3(53, 146, 0);
             cols = new Vector3(69, 143, 80);
 
             List<Frame> sFrames2 = new List<Frame>();
             sFrames2.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.WATER_PROPS)["watertower"], new Rectangle(0, 0, 125, 143), 0, new Vector2(62, 143)));
-            List<Frame> StasisFrames2 = sFrames2;
 
             List<Frame> eFrames2 = new List<Frame>();
             eFrames2.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.WATER_PROPS)["watertowerdestroyed"], new Rectangle(0, 0, 125, 143), 0, new Vector2(62, 143)));
-            List<Frame> ExplosionFrames2 = eFrames2;
 
             List<Frame> dFrames2 = new List<Frame>();
             dFrames2.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.WATER_PROPS)["watertowerdamaged"], new Rectangle(0, 0, 125, 143), 0, new Vector2(62, 143)));
             dFrames2.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.WATER_PROPS)["watertowerdamaged"], new Rectangle(125, 0, 125, 143), 0, new Vector2(62, 143)));
             // The third damaged frame starts at x 253, not 250.
             dFrames2.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.WATER_PROPS)["watertowerdamaged"], new Rectangle(253, 0, 125, 143), 0, new Vector2(62, 143)));
-            List<Frame> DamagedFrames2 = dFrames2;
 
             List<Frame> seFrames2 = new List<Frame>();
             seFrames2.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.WATER_PROPS)["watertowerdamaged"], new Rectangle(0, 0, 125, 143), 0, new Vector2(62, 143)));
-            List<Frame> SeverelyFrames2 = seFrames2;
 
-            WaterpropObject.Type.WaterTower = new WaterpropObject.Type(ObjectFactory.TypeEnum.WaterTower, orig, cols, StasisFrames2, ExplosionFrames2, DamagedFrames2, SeverelyFrames2);
+            WaterpropObject.Type.WaterTower = new WaterpropObject.Type(ObjectFactory.TypeEnum.WaterTower, orig, cols, sFrames2, eFrames2, dFrames2, seFrames2);
         }
 
         protected Type()
