@@ -241,16 +241,16 @@ public class DestructableObject : ViewableObject
 
         switch (hitparams.type)
         {
-            case global::HitType.Hit_Lightning:
+            case HitType.Hit_Lightning:
                 takeHitLightning(hitparams);
                 break;
-            case global::HitType.Hit_Impact:
+            case HitType.Hit_Impact:
                 takeHitImpact(hitparams);
                 break;
-            case global::HitType.Hit_Water:
+            case HitType.Hit_Water:
                 takeHitWater(hitparams);
                 break;
-            case global::HitType.Hit_Panic:
+            case HitType.Hit_Panic:
                 takeHitPanic(hitparams);
                 break;
         }
@@ -380,7 +380,7 @@ public class DestructableObject : ViewableObject
         // Conduction stops once power no longer exceeds the dry resistance, even when the object
         // is wet. With resistance 9, a power of 9 conducts nothing while a power of 10 passes on 1
         // dry or 9 wet.
-        if (hitparams.type != global::HitType.Hit_Lightning || hitparams.power - resistanceValue <= 0.0f) return;
+        if (hitparams.type != HitType.Hit_Lightning || hitparams.power - resistanceValue <= 0.0f) return;
 
         HitInfo copy = hitparams.copy();
         // Resistances are truncated to int before subtraction, so a fractional resistance such as

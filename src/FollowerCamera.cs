@@ -75,9 +75,9 @@ public class FollowerCamera : Camera
         m_shakeTimer = millis;
         m_yVelocity = 0;
         m_yUpward = true;
-        m_constVelocity = (float)2000/distance;
+        m_constVelocity = 2000/distance;
         if (m_constVelocity > 30) {
-            m_constVelocity = (float)30;
+            m_constVelocity = 30;
         }
 
         m_maxVelocity = m_constVelocity * 4;
@@ -129,7 +129,7 @@ public class FollowerCamera : Camera
         {
             // Vibration is set every update while shaking and cleared every update otherwise, so
             // the pad stops as soon as the timer runs out.
-            GamePad.SetVibration((PlayerIndex)Game.getGame().PlayerNum, 0.5f, 0.5f);
+            GamePad.SetVibration(Game.getGame().PlayerNum, 0.5f, 0.5f);
             m_shakeTimer -= dt;
             if (m_shakeTimer <= 0)
             {
@@ -161,7 +161,7 @@ public class FollowerCamera : Camera
         }
         else
         {
-            GamePad.SetVibration((PlayerIndex)Game.getGame().PlayerNum, 0f, 0f);
+            GamePad.SetVibration(Game.getGame().PlayerNum, 0f, 0f);
         }
 
         // Setup bounds of up-scrolling camera so that black void is not seen

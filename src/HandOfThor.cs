@@ -176,8 +176,8 @@ public class HandOfThor: ViewableObject
         {
             // Runs on first use of Type and needs the asset library already loaded, since every
             // frame pulls a texture from it.
-            Vector3 position = (new Vector3(60f, 179f, 0f));
-            Vector3 collisionMax = (new Vector3(121f, 179f, 121f));
+            Vector3 position = new Vector3(60f, 179f, 0f);
+            Vector3 collisionMax = new Vector3(121f, 179f, 121f);
             
             List<Frame> stasisFrames = new List<Frame>();
             stasisFrames.Add(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.HAND).get("handclenched"),
@@ -242,7 +242,7 @@ public class HandOfThor: ViewableObject
         // At angle 0 this points straight along +Y. The length of 100000 just makes sure the line
         // reaches the ground; only its direction matters to intersectionLine.
         Vector2 direction = new Vector2((float)(-1 * Math.Cos(angle - 90 * piOver180)), 
-            (float)(-1 * Math.Sin(angle - 90 * piOver180))) * (float)1000 * 100;
+            (float)(-1 * Math.Sin(angle - 90 * piOver180))) * 1000 * 100;
         Vector2 tempTarget;
         // Intersects the aim with the horizontal line y = GroundLevel. If the aim were parallel to
         // it the call returns false and tempTarget becomes (0,0), but the ±45° limit keeps the aim
@@ -258,7 +258,7 @@ public class HandOfThor: ViewableObject
 
         // Probe bolt from the hand's position, used only to find what lies on the aim line; it is
         // never added to the level.
-        Lightning l = new Lightning((this.position), finalTarget, 3);
+        Lightning l = new Lightning(this.position, finalTarget, 3);
         l.getObjectsOnPath(m_objectList, out specificObjects, out distances, false, true);
         float[] distancesAsArray = distances.ToArray();
         DestructableObject[] specificObjectsArray = specificObjects.ToArray();  

@@ -311,7 +311,7 @@ public class LevelBase : EnvBase
     public static void makeExplosion(Vector3 pos)
     {
         // Size 1 plays the small explosion sound.
-        makeExplosion(pos, 1, (CollidableObject.Type)ExplosiveObject.Type.GasTank);
+        makeExplosion(pos, 1, ExplosiveObject.Type.GasTank);
     }
 
     /**

@@ -387,7 +387,7 @@ class VehicleObject : DynamicObject {
                 // An erratic helicopter moves forward at waveSize per frame and bobs vertically
                 // along a sine. The phase advances by PI/wavFreq per millisecond; with wavFreq
                 // 360, a half cycle takes 360 ms.
-                currVelocity = new Vector3(this.isFacingRight ? (float)this.waveSize : -1 * (float)this.waveSize, (float)Math.Sin(this.wavePhase) * this.waveSize,0);
+                currVelocity = new Vector3(this.isFacingRight ? this.waveSize : -1 * this.waveSize, (float)Math.Sin(this.wavePhase) * this.waveSize,0);
                 this.wavePhase += elapsed * Math.PI / this.wavFreq;
             }
             // A falling helicopter is destroyed once the bottom of its box passes below ground
