@@ -169,11 +169,11 @@ public class EditorEnv : EnvBase
         if (handPos != Vector3.Zero)
             m_camera = new EditorCamera(new Vector3(handPos.X - (Game.kScreenWidth / 2), handPos.Y - Game.kScreenHeight, 0.0f));
         else
-            m_camera = new EditorCamera(new Vector3(0, 5000 - Game.kScreenHeight, 0.0f));
+            m_camera = new EditorCamera(new Vector3(0, HUD.GroundLevel - Game.kScreenHeight, 0.0f));
 
         m_currentZ = 0;
-        // New objects start at height 5000, the same cap that the height limit enforces.
-        m_currentY = 5000;
+        // New objects start at ground level, the same cap that the height limit enforces.
+        m_currentY = HUD.GroundLevel;
         m_currentType = 0;
 
         // This preview object follows the mouse and is drawn but is never added to the level list.
@@ -307,16 +307,16 @@ public class EditorEnv : EnvBase
         else if (m_currentZ > 2000)
             m_currentZ = 2000;
 
-        // Height is capped at 5000 only while the limit toggle is on. There is no lower bound.
-        if (m_currentY > 5000 && toggleYLimit)
-            m_currentY = 5000;
+        // Height is capped at ground level only while the limit toggle is on. There is no lower bound.
+        if (m_currentY > HUD.GroundLevel && toggleYLimit)
+            m_currentY = HUD.GroundLevel;
 
         // This flips once per press: only on the frame the key goes down.
         if (currState.IsKeyDown(Keys.P) && !m_prevKeyState.IsKeyDown(Keys.P))
             toggleYLimit = !toggleYLimit;
         m_prevKeyState = currState;
         if (currState.IsKeyDown(Keys.O))
-            m_camera = new EditorCamera(new Vector3(0, 5000 - Game.kScreenHeight, 0.0f));
+            m_camera = new EditorCamera(new Vector3(0, HUD.GroundLevel - Game.kScreenHeight, 0.0f));
 
         if (m_mouse.leftPressed())
         {

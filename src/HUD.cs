@@ -63,7 +63,7 @@ public class HUD
         //Create Background
         background = new Animation("sky", 0, false);
         background.addFrame(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.STATIC_WORLD_OBJECTS).get("sky"), 
-            new Rectangle(0, 0, 1280, 720), 0, new Vector2(0, 0)));
+            new Rectangle(0, 0, Game.kScreenWidth, Game.kScreenHeight), 0, new Vector2(0, 0)));
 
         frontCloud = new Animation("frontcloud", 0, false);
         frontCloud.addFrame(new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.STATIC_WORLD_OBJECTS).get("frontcloud"),

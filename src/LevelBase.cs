@@ -106,92 +106,92 @@ public class LevelBase : EnvBase
             else if (sp.getType() == ObjectFactory.TypeEnum.GasStation)
             {
                 scores.totalBuildings++;
-                scores.possibleDestruction += 100;
+                scores.possibleDestruction += ExplosiveObject.GAS_STATION_VALUE;
                 endCount++;
             }
             else if (sp.getType() == ObjectFactory.TypeEnum.SmallBuilding)
             {
                 scores.totalBuildings++;
-                scores.possibleDestruction += 100;
+                scores.possibleDestruction += BuildingObject.SMALL_BUILDING_VALUE;
                 endCount++;
             }
             else if (sp.getType() == ObjectFactory.TypeEnum.MedBuilding)
             {
                 scores.totalBuildings++;
-                scores.possibleDestruction += 125;
+                scores.possibleDestruction += BuildingObject.MED_BUILDING_VALUE;
                 endCount++;
             }
             else if (sp.getType() == ObjectFactory.TypeEnum.LargeBuilding)
             {
                 scores.totalBuildings++;
-                scores.possibleDestruction += 150;
+                scores.possibleDestruction += BuildingObject.LARGE_BUILDING_VALUE;
                 endCount++;
             }
             else if (sp.getType() == ObjectFactory.TypeEnum.Skyscraper)
             {
                 scores.totalBuildings++;
-                scores.possibleDestruction += 200;
+                scores.possibleDestruction += BuildingObject.SKY_SCRAPER_VALUE;
                 endCount++;
             }
             else if (sp.getType() == ObjectFactory.TypeEnum.WaterTower)
             {
                 scores.totalBuildings++;
-                scores.possibleDestruction += 20;
+                scores.possibleDestruction += WaterpropObject.WATERTOWER_VALUE;
                 endCount++;
             }
             else if (sp.getType() == ObjectFactory.TypeEnum.Tower)
             {
                 scores.totalBuildings++;
-                scores.possibleDestruction += 100;
+                scores.possibleDestruction += AbsorberObject.TOWER_VALUE;
                 endCount++;
             }
             else if (sp.getType() == ObjectFactory.TypeEnum.Car)
             {
                 scores.totalVehicles++;
-                scores.possibleDestruction += 20;
+                scores.possibleDestruction += VehicleObject.CAR_VALUE;
                 endCount++;
             }
             else if (sp.getType() == ObjectFactory.TypeEnum.GasTruck)
             {
                 scores.totalVehicles++;
-                scores.possibleDestruction += 50;
+                scores.possibleDestruction += VehicleObject.GAS_TRUCK_VALUE;
                 endCount++;
             }
             else if (sp.getType() == ObjectFactory.TypeEnum.Helicopter)
             {
                 scores.totalVehicles++;
-                scores.possibleDestruction += 50;
+                scores.possibleDestruction += VehicleObject.HELICOPTER_VALUE;
 
                 endCount++;
             }
             else if (sp.getType() == ObjectFactory.TypeEnum.FireTruck)
             {
                 scores.totalVehicles++;
-                scores.possibleDestruction += 50;
+                scores.possibleDestruction += VehicleObject.FIRE_TRUCK_VALUE;
                 endCount++;
             }
             else if (sp.getType() == ObjectFactory.TypeEnum.HumanLeft || sp.getType() == ObjectFactory.TypeEnum.Human)
             {
                 scores.totalPeople++;
-                scores.possibleDestruction += 10;
+                scores.possibleDestruction += PersonObject.PERSON_VALUE;
                 endCount++;
             }
             else if (sp.getType() == ObjectFactory.TypeEnum.Elephant)
             {
                 scores.totalElephants++;
-                scores.possibleDestruction += 50;
+                scores.possibleDestruction += VehicleObject.ELEPHANT_VALUE;
                 endCount++;
             }
             else if (sp.getType() == ObjectFactory.TypeEnum.GasTank)
             {
                 // Gas tanks and hydrants count toward ending the level but not toward any
                 // building, vehicle or people total.
-                scores.possibleDestruction += 1;
+                scores.possibleDestruction += ExplosiveObject.GAS_TANK_VALUE;
                 endCount++;
             }
             else if (sp.getType() == ObjectFactory.TypeEnum.FireHydrant)
             {
-                scores.possibleDestruction += 10;
+                scores.possibleDestruction += WaterpropObject.HYDRANT_VALUE;
                 endCount++;
             }
             else if (sp.getType() == ObjectFactory.TypeEnum.Transformer || sp.getType() == ObjectFactory.TypeEnum.Transformer2)
@@ -290,11 +290,11 @@ public class LevelBase : EnvBase
         ParticleObject flash;
         // Exact float match: only strengths of exactly 3 and 6 get the small and medium flash; any
         // other value, including 3.0001, gets the large one.
-        if (strength.Equals(3f))
+        if (strength.Equals(Lightning.lowStrength))
         {
             flash = new ParticleObject(ParticleObject.Type.StrikeSmall, pos + new Vector3(30F, 0, 0));
         }
-        else if (strength.Equals(6f))
+        else if (strength.Equals(Lightning.mediumStrength))
         {
             flash = new ParticleObject(ParticleObject.Type.StrikeMed, pos + new Vector3(55F, 0, 0));
         }

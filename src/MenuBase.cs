@@ -15,11 +15,11 @@ using Microsoft.Xna.Framework.Storage;
 /// </summary>
 class MenuBase:EnvBase
 {
-    private Rectangle startScreenRectangle = new Rectangle(0, 0, 1280, 720);
+    private Rectangle startScreenRectangle = new Rectangle(0, 0, Game.kScreenWidth, Game.kScreenHeight);
 
 	private int mainMenuOptionCount = 4;
-	private Rectangle mainMenuScreenRectangle = new Rectangle(0,0,1280,720);
-	private Rectangle levelMenuScreenRectangle = new Rectangle(0,0,1280,720);
+	private Rectangle mainMenuScreenRectangle = new Rectangle(0,0,Game.kScreenWidth,Game.kScreenHeight);
+	private Rectangle levelMenuScreenRectangle = new Rectangle(0,0,Game.kScreenWidth,Game.kScreenHeight);
     private Rectangle levelLockedRectangle = new Rectangle(0, 0, 319, 49);
     /// <summary>
     /// One position per level button; only indices 0 to 3 are used, for levels drawn with a locked
@@ -65,7 +65,7 @@ class MenuBase:EnvBase
 	private Rectangle creditsScreenRectangle = new Rectangle(0,0,537,682);
 	private Vector2 creditsScreenPosition = new Vector2(372,19);
 	
-	private Rectangle unlockScreenRectangle = new Rectangle(0, 0, 1280, 720);
+	private Rectangle unlockScreenRectangle = new Rectangle(0, 0, Game.kScreenWidth, Game.kScreenHeight);
 	
 	
 	private bool isStartScreen;
