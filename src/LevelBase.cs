@@ -34,7 +34,7 @@ public class LevelBase : EnvBase
     protected double deadWait = 2000;   //How long after the player has lost before the game ends
     protected double deadSince;         //How long since the player has lost
 
-    public bool endGame1, endGame2; //Whether the game has ended and an end game screen is displayed and whether the end condition has been determined
+    public bool gameEnded, restartEndWait; //Whether the game has ended and an end game screen is displayed and whether the wait before it must start again
     private double endGameWait;     //The time to wait
     public bool tutorial;           //Whether this is the tutorial level
     public bool freeplay;           //Whether the hand has controls of freeplay
@@ -211,8 +211,8 @@ public class LevelBase : EnvBase
         m_hud = new HUD();
         m_camera = new FollowerCamera(new Vector3(0, 0, 0), hand);
 
-        endGame1 = false;
-        endGame2 = false;
+        gameEnded = false;
+        restartEndWait = false;
         endGameWait = DEF_END_GAME_WAIT;
     }
 
@@ -356,8 +356,8 @@ public class LevelBase : EnvBase
      */
     public static void makeRubble(Vector3 pos)
     {
-        ParticleObject smoke = new ParticleObject(ParticleObject.Type.Rubble, pos);
-        addObject(smoke);
+        ParticleObject rubble = new ParticleObject(ParticleObject.Type.Rubble, pos);
+        addObject(rubble);
     }
 
     /**
@@ -529,8 +529,8 @@ public class LevelBase : EnvBase
         //Check the status of the player to determine whether game over has occured or the level was completed
         if (endCount <= 0 && !tutorial)
         {
-            endGame1 = true;
-            endGame2 = false;
+            gameEnded = true;
+            restartEndWait = false;
             // Drops endCount to -1 once so the wait is reset only on the first frame, not every
             // frame after.
             if (endCount == 0)
@@ -541,13 +541,13 @@ public class LevelBase : EnvBase
         }
 
         //If the end is not complete and it's time to end, progress to the next level or main menu as determined by whether the player is still unlocking levels or not
-        if (endGame1 && endGameWait < 0 && !tutorial)
+        if (gameEnded && endGameWait < 0 && !tutorial)
         {
             //Check if a user exits results screen. If the next level is unlocked then increment to the next level
             if (InputManager.getSingleton().getJustPressedControlState(InputManager.SHOOT_BUTTON) ||
                 InputManager.getSingleton().getJustPressedControlState(InputManager.A_BUTTON))
             {
-                endGame1 = false;
+                gameEnded = false;
                 // Saves only when the player has just cleared their furthest unlocked level, and
                 // only up to level ID 3.
                 if (this.unlockedNextStage() && levelID + 1 < 4 && levelID == Levels.unlockedLevel && !Guide.IsTrialMode)
@@ -562,12 +562,12 @@ public class LevelBase : EnvBase
                 Game.getGame().getEnvStack().popAll(new FadeOutEnv(new MenuBase(), 1000));
             }
         }
-        else if (endGame1)
+        else if (gameEnded)
         {
             //update
-            if (endGame2)
+            if (restartEndWait)
             {
-                endGame2 = false;
+                restartEndWait = false;
                 endGameWait = DEF_END_GAME_WAIT;
             }
             else
@@ -707,7 +707,7 @@ public class LevelBase : EnvBase
             }
         }
         // The score board replaces the HUD only after the end wait has run out.
-        if ((endGame1 || endCount <= 0) && endGameWait < 0 && !tutorial)
+        if ((gameEnded || endCount <= 0) && endGameWait < 0 && !tutorial)
         {
             //end game?
             scores.draw();

@@ -9,14 +9,14 @@ public class PauseEnv : EnvBase
     /// The current game frame is captured here, so the pause screen must be pushed while the level
     /// is still the top environment.
     /// </summary>
-    public PauseEnv(int id, bool tuttrue)
+    public PauseEnv(int id, bool tutorial)
     {
         levelID = id;
         m_gameScreen = Game.getGame().getEnvStack().currentEnvAsTexture();
         m_pauseSelection = 0;
         loadAssets();
 
-        tutorial = tuttrue;
+        this.tutorial = tutorial;
 
         // -1 means the instructions are hidden; 0 to 2 index the instruction page being shown.
         showInstructions = -1;
@@ -44,11 +44,11 @@ public class PauseEnv : EnvBase
     public override void update(double dt)
     {
         // Update input
-        InputManager j = InputManager.getSingleton();
-        j.update();
+        InputManager im = InputManager.getSingleton();
+        im.update();
 
         // Pause and A both confirm; while instructions are shown they only advance the page.
-        if (j.getJustPressedControlState(InputManager.PAUSE_BUTTON) || j.getJustPressedControlState(InputManager.A_BUTTON))
+        if (im.getJustPressedControlState(InputManager.PAUSE_BUTTON) || im.getJustPressedControlState(InputManager.A_BUTTON))
         {
             Game.getGame().getSoundManager().playOneSoundEffect(
                 Game.getGame().getAssetLibrary().getAudio(AssetLibrary.audioType.SOUND_EFFECT).get("menu_select").sound, 1.0f);
@@ -97,7 +97,7 @@ public class PauseEnv : EnvBase
 
             // The D-pad acts once per press; the analog stick repeats every 15 updates while it is
             // held.
-            if (j.getJustPressedControlState(InputManager.UP_BUTTON)
+            if (im.getJustPressedControlState(InputManager.UP_BUTTON)
                 || (InputManager.LEFT_ANALOG_UP && m_analogDelay <= 0))
             {
                 m_pauseSelection--;
@@ -112,7 +112,7 @@ public class PauseEnv : EnvBase
                 Game.getGame().getSoundManager().playOneSoundEffect(
                     Game.getGame().getAssetLibrary().getAudio(AssetLibrary.audioType.SOUND_EFFECT).get("menu_select").sound, 1.0f);
             }
-            else if (j.getJustPressedControlState(InputManager.DOWN_BUTTON)
+            else if (im.getJustPressedControlState(InputManager.DOWN_BUTTON)
                 || (InputManager.LEFT_ANALOG_DOWN && m_analogDelay <= 0))
             {
                 m_pauseSelection++;

@@ -878,13 +878,13 @@ class PersonObject : DynamicObject
         //play scream or bell sound
         if (thisType == Type.Human)
         {
-            SoundEffect bassSound = Game.getGame().getAssetLibrary().getAudio(AssetLibrary.audioType.SOUND_EFFECT)["scream"].sound;
-            Game.getGame().getSoundManager().playOneSoundEffect(bassSound, 1);
+            SoundEffect sound = Game.getGame().getAssetLibrary().getAudio(AssetLibrary.audioType.SOUND_EFFECT)["scream"].sound;
+            Game.getGame().getSoundManager().playOneSoundEffect(sound, 1);
         }
         else if (thisType == Type.Pope)
         {
-            SoundEffect bassSound = Game.getGame().getAssetLibrary().getAudio(AssetLibrary.audioType.SOUND_EFFECT)["pope_bell"].sound;
-            Game.getGame().getSoundManager().playOneSoundEffect(bassSound, 1);
+            SoundEffect sound = Game.getGame().getAssetLibrary().getAudio(AssetLibrary.audioType.SOUND_EFFECT)["pope_bell"].sound;
+            Game.getGame().getSoundManager().playOneSoundEffect(sound, 1);
         }
 
         base.destroy();

@@ -231,13 +231,13 @@ public class PowerBar
         if (currentCharge == 0)
         {
             ((LevelBase)Game.getGame().getEnvStack().currentEnv()).Hand.setVictoryAnimation();
-            ((LevelBase)Game.getGame().getEnvStack().currentEnv()).endGame1 = true;
-            ((LevelBase)Game.getGame().getEnvStack().currentEnv()).endGame2 = true;
+            ((LevelBase)Game.getGame().getEnvStack().currentEnv()).gameEnded = true;
+            ((LevelBase)Game.getGame().getEnvStack().currentEnv()).restartEndWait = true;
         } 
-        else if (((LevelBase)Game.getGame().getEnvStack().currentEnv()).endGame1 && currentCharge != 0)
+        else if (((LevelBase)Game.getGame().getEnvStack().currentEnv()).gameEnded && currentCharge != 0)
         {
-            ((LevelBase)Game.getGame().getEnvStack().currentEnv()).endGame1 = false;
-            ((LevelBase)Game.getGame().getEnvStack().currentEnv()).endGame2 = false;
+            ((LevelBase)Game.getGame().getEnvStack().currentEnv()).gameEnded = false;
+            ((LevelBase)Game.getGame().getEnvStack().currentEnv()).restartEndWait = false;
         }
     }
 
