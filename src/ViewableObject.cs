@@ -154,56 +154,54 @@ public class ViewableObject : CollidableObject
         /// </summary>
         static Type()
         {
-            List<Frame> frames;
-
             // The origin and collision vectors here are passed on to CollidableObject.Type; the
             // frame origin is the texture point drawn at the object's screen position.
             FrontCloud = new ViewableObject.Type(ObjectFactory.TypeEnum.FrontCloud, new Vector3(250, 160, 0), new Vector3(500, 165, 100),
-                frames = new List<Frame>() 
+                new List<Frame>() 
                 {
                      new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.STATIC_WORLD_OBJECTS).get("frontcloud"), new Rectangle(0,0,500,165),0, new Vector2(250,160))
                 });
 
             BackCloud = new ViewableObject.Type(ObjectFactory.TypeEnum.BackCloud, new Vector3(102, 0, 0), new Vector3(205, 0, 100),
-                frames = new List<Frame>() 
+                new List<Frame>() 
                 {
                      new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.STATIC_WORLD_OBJECTS).get("backcloud"), new Rectangle(0,0,500,204),0, new Vector2(250,200))
                 });
 
             Sky = new ViewableObject.Type(ObjectFactory.TypeEnum.Sky, new Vector3(102, 0, 0), new Vector3(205, 0, 100),
-                frames = new List<Frame>() 
+                new List<Frame>() 
                 {
                      new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.STATIC_WORLD_OBJECTS).get("sky"), new Rectangle(0,0,1280,720),0, new Vector2(640,720))
                 });
             
             Hills = new ViewableObject.Type(ObjectFactory.TypeEnum.Hills, new Vector3(102, 0, 0), new Vector3(205, 0, 100),
-                frames = new List<Frame>() 
+                new List<Frame>() 
                 {
                      new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.STATIC_WORLD_OBJECTS).get("hills1"), new Rectangle(0,0,1280,720),0, new Vector2(1280,720)),
                      new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.STATIC_WORLD_OBJECTS).get("hills2"), new Rectangle(0,0,1280,720),0, new Vector2(1280,720))
                 });
             
             Street = new ViewableObject.Type(ObjectFactory.TypeEnum.Street, new Vector3(640, 228, 0), new Vector3(1280, 228, 100),
-                frames = new List<Frame>() 
+                new List<Frame>() 
                 {
                      new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.STATIC_WORLD_OBJECTS).get("street"), new Rectangle(0,0,1280,228),0, new Vector2(640,228))
                 });
 
             TutorailSign1 = new ViewableObject.Type(ObjectFactory.TypeEnum.TutSign1, new Vector3(1256, 779, 0), new Vector3(2512, 779, 0),
-                frames = new List<Frame>() 
+                new List<Frame>() 
                 {
                      new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.STATIC_WORLD_OBJECTS).get("tutorial1-1"), new Rectangle(0,0,2048,800),0, new Vector2(0,0)),
                      new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.STATIC_WORLD_OBJECTS).get("tutorial1-2"), new Rectangle(0,0,280,800),0, new Vector2(0,0))
                 });
 
             TutorailSign2 = new ViewableObject.Type(ObjectFactory.TypeEnum.TutSign2, new Vector3(1303, 662, 0), new Vector3(2606, 662, 0),
-                frames = new List<Frame>() 
+                new List<Frame>() 
                 {
                      new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.STATIC_WORLD_OBJECTS).get("tutorial2"), new Rectangle(0,0,1799,524),0, new Vector2(0,0))
                 });
 
             TutorailSign3 = new ViewableObject.Type(ObjectFactory.TypeEnum.TutSign3, new Vector3(990, 660, 0), new Vector3(1979, 660, 0),
-                frames = new List<Frame>() 
+                new List<Frame>() 
                 {
                      new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.STATIC_WORLD_OBJECTS).get("tutorial3-1"), new Rectangle(0,0,2048,519),0, new Vector2(0,0)),
                      new Frame(Game.getGame().getAssetLibrary().get(AssetLibrary.assetType.STATIC_WORLD_OBJECTS).get("tutorial3-2"), new Rectangle(0,0,973,519),0, new Vector2(0,0))
