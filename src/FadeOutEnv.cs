@@ -27,7 +27,7 @@ public class FadeOutEnv : EnvBase
 
     public override void render()
     {
-        Color i = Color.White;
+        Color tint = Color.White;
 
         // Held at 0 once the timer has run out, for the render that comes before the pop.
         double perc = System.Math.Max(0.0, m_timer / m_fullTimer);
@@ -35,11 +35,11 @@ public class FadeOutEnv : EnvBase
         // ms left it is 127.
         byte val = (byte)(perc * 255);
 
-        i.R = val;
-        i.G = val;
-        i.B = val;
+        tint.R = val;
+        tint.G = val;
+        tint.B = val;
 
-        Game.getGame().getSpriteBatch().Draw(m_prevScreen, new Vector2(0, 0), null, i,
+        Game.getGame().getSpriteBatch().Draw(m_prevScreen, new Vector2(0, 0), null, tint,
             0.0f, new Vector2(0, 0), 1.0f, SpriteEffects.None, Priority.kHUDNear);
     }
 
