@@ -39,6 +39,9 @@ public class FinalTests
         }
         Assert.True(Driver.get<bool>(stage, "isFighting"));
         Assert.False(Driver.get<bool>(stage, "isRaisingRobot"));
+        // A slow drawn frame leaves the fixed-step clock behind, and the next frame would catch up
+        // with enough updates for Steve to land a fair punch; this one is to be a single update.
+        Driver.game().ResetElapsedTime();
         Driver.frames(1);
         Assert.Equal(100f, Driver.get<float>(stage, "robotCurrentHealth"));
 
